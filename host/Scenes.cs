@@ -12,6 +12,9 @@ public static partial class Scenes
 	private static Dictionary<string, Func<GameObject>> s_builders = new Dictionary<string, Func<GameObject>>
 	{
 		{ ShopConst.SCENE_NAME, BuildShop },
+		{ LaboratoryConst.SCENE_NAME, BuildLaboratory },
+		{ ResultConst.SCENE_NAME, BuildResult },
+		{ CompoConst.SCENE_NAME, BuildCompo },
 	};
 
 	public static IEnumerable<string> Names { get { return s_builders.Keys; } }
