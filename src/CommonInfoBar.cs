@@ -15,6 +15,12 @@ public class CommonInfoBar : MonoBehaviour
 
 	private bool m_bAutoRefresh = true;
 
+	// 始めに一度は出す（自動更新を止めた画面でも）
+	void Start()
+	{
+		UpdateInfoBar();
+	}
+
 	void Update()
 	{
 		if( m_bAutoRefresh ) UpdateInfoBar();

@@ -376,11 +376,13 @@ public class LaboratoryMain : MainSceneBehaviour {
 	//====================================================================================================
 	// スキルゲットをチェックして、ゲットしていたらダイアログ表示
 	//====================================================================================================
+	private HashSet<int> m_gotSkills = new HashSet<int>();	// 習得を知らせたスキル
 	private int CheckGotSkill( bool bInit = false )
 	{
 		// Update treats a result of 0 as no newly learned skill.
 		int ret = 0;
-
+		for( int i = 1; ret == 0 && MaterialSkill.ID( i ).id != 0; i++ )
+			if( Util.IsGotMaterialSkill( i ) && m_gotSkills.Add( i ) && !bInit ) ret = i;
 		return ret;
 	}
 

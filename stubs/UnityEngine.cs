@@ -508,8 +508,10 @@ namespace UnityEngine
 
 		public static void Pause( bool bPause )
 		{
+			// 物ごとに一度（SendMessage はその物のスクリプトすべてに届く）
+			HashSet<GameObject> sent = new HashSet<GameObject>();
 			foreach( MonoBehaviour b in Behaviours() ) {
-				if( IsLive( b ) ) b.SendMessage( "OnApplicationPause", bPause );
+				if( IsLive( b ) && sent.Add( b.gameObject ) ) b.SendMessage( "OnApplicationPause", bPause );
 			}
 		}
 
@@ -549,7 +551,7 @@ namespace UnityEngine
 		private static void Remove( Object o )
 		{
 			GameObject go = o as GameObject;
-			if( go == null ) {
+			if( (object)go == null ) {
 				Component c = (Component)o;
 				c.m_bDestroyed = true;
 				c.gameObject.m_components.Remove( c );
