@@ -8,10 +8,11 @@ public abstract class MainSceneBehaviour : MonoBehaviour
 {
 	public SceneManager thisSceneManager { get; private set; }
 
+	// 名前はシーンに画面がひとつなので使わない
 	protected void RegisterSceneManager( string strSceneName )
 	{
 		thisSceneManager = GetComponent<SceneManager>();
-		thisSceneManager.RegisterScene( this, strSceneName );
+		thisSceneManager.RegisterScene( this );
 	}
 
 	public abstract void Initialize();

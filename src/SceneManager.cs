@@ -18,7 +18,6 @@ public class SceneManager : MonoBehaviour
 	public ItemSelectView m_itemSelectView;
 
 	private MainSceneBehaviour m_screen;
-	private string m_strSceneName;
 
 	private enum RM_PHASE
 	{
@@ -31,10 +30,9 @@ public class SceneManager : MonoBehaviour
 	private RM_PHASE m_rmPhase = RM_PHASE.IGNORE;
 	private int m_iPack;
 
-	public void RegisterScene( MainSceneBehaviour screen, string strSceneName )
+	public void RegisterScene( MainSceneBehaviour screen )
 	{
 		m_screen = screen;
-		m_strSceneName = strSceneName ?? Application.loadedLevelName;
 		messageSystem = m_messageSystem;
 		itemSelectView = m_itemSelectView;
 		current = this;
