@@ -49,8 +49,8 @@ public static partial class Scenes
 		}
 		Sprite( "AddSkillCursor", comp, "Cursor", -120, 0 );
 		Sprite( "RareSkillCursor", comp, "Cursor", -120, -100 );
-		AddMessage( Button( "AddSkillInfo", comp, sc, "PressAddSkillInfo", 240, 0, UIButtonMessage.Trigger.OnPress ), sc, "ReleaseAddSkillInfo", UIButtonMessage.Trigger.OnRelease );
-		AddMessage( Button( "RareSkillInfo", comp, sc, "PressRareSkillInfo", 240, -100, UIButtonMessage.Trigger.OnPress ), sc, "ReleaseRareSkillInfo", UIButtonMessage.Trigger.OnRelease );
+		PressButton( "AddSkillInfo", comp, sc, "PressAddSkillInfo", "ReleaseAddSkillInfo", 240, 0 );
+		PressButton( "RareSkillInfo", comp, sc, "PressRareSkillInfo", "ReleaseRareSkillInfo", 240, -100 );
 		check.m_goSkillInfoWindow = Obj( "SkillInfoWindow", sc, 0, -360 );
 		check.m_labelSkillInfoWindow = Label( "Text", check.m_goSkillInfoWindow );
 		check.m_goSkillInfoWindow.SetActive( false );

@@ -20,7 +20,7 @@ public static partial class Scenes
 		labo.m_goFade.SetActive( false );
 
 		// 中央の研究所：押して研究所まで引いて離す
-		labo.goCenterLabo = LaboPressButton( "CenterLabo", go, go, "OnCenterLaboPress", "OnCenterLaboRelease", 0, 0 );
+		labo.goCenterLabo = PressButton( "CenterLabo", go, go, "OnCenterLaboPress", "OnCenterLaboRelease", 0, 0 );
 		labo.spriteCenter = Sprite( "Sprite", labo.goCenterLabo, "LaboCenter" );
 		labo.spriteCenterCover = Sprite( "Cover", labo.goCenterLabo, "LaboCenterCover" );
 		labo.spriteCenterCover.alpha = 0f;
@@ -47,10 +47,10 @@ public static partial class Scenes
 		// スキルボタン 9 個と研究の挑戦 3 枚
 		labo.m_goSkillButton = Obj( "Buttons", go, 0, -360 );
 		for( int i = 1; i <= 9; i++ ) {
-			LaboPressButton( "Skill" + i, labo.m_goSkillButton, go, "OnSkill" + i + "Press", "OnSkill" + i + "Release", ( i - 5 ) * 64, 40 );
+			PressButton( "Skill" + i, labo.m_goSkillButton, go, "OnSkill" + i + "Press", "OnSkill" + i + "Release", ( i - 5 ) * 64, 40 );
 		}
 		for( int i = 1; i <= 3; i++ ) {
-			GameObject panel = LaboPressButton( "ResearchPerformance" + i, labo.m_goSkillButton, go,
+			GameObject panel = PressButton( "ResearchPerformance" + i, labo.m_goSkillButton, go,
 				"OnResearchPerformance" + i + "Press", "OnResearchPerformance" + i + "Release", ( i - 2 ) * 200, -60 );
 			Sprite( "TextBase", panel, "ChallengePanel" );
 			Label( "Info", panel );
@@ -88,14 +88,6 @@ public static partial class Scenes
 		lab.m_labelLv = Label( "Lv", go, "", 0, -40 );
 		lab.m_labelGauge = Label( "Gauge", go, "", 0, -60 );
 		return lab;
-	}
-
-	// 押したときと離したときに送るボタン
-	private static GameObject LaboPressButton( string strName, GameObject parent, GameObject target, string strPress, string strRelease, float x, float y )
-	{
-		GameObject go = Button( strName, parent, target, strPress, x, y, UIButtonMessage.Trigger.OnPress );
-		AddMessage( go, target, strRelease, UIButtonMessage.Trigger.OnRelease );
-		return go;
 	}
 
 	private static void LaboSkillInfo( GameObject window, string strName, float y )

@@ -62,6 +62,14 @@ public static partial class Scenes
 		return go;
 	}
 
+	// 押したときと離したときに送るボタン
+	public static GameObject PressButton( string strName, GameObject parent, GameObject target, string strPress, string strRelease, float x, float y )
+	{
+		GameObject go = Button( strName, parent, target, strPress, x, y, UIButtonMessage.Trigger.OnPress );
+		AddMessage( go, target, strRelease, UIButtonMessage.Trigger.OnRelease );
+		return go;
+	}
+
 	public static void AddMessage( GameObject go, GameObject target, string strFunction, UIButtonMessage.Trigger trigger )
 	{
 		UIButtonMessage msg = go.AddComponent<UIButtonMessage>();
