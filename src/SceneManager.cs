@@ -1,7 +1,7 @@
 /*
  * Sits on each screen's own GameObject. It holds the shared message system and list, one for
- * all screens, takes the screen's registration, leaves for the menu (clean up, save, load the
- * menu scene) and runs the crystal store: the pack list, the price question, the billing call
+ * all screens, takes the screen's registration, leaves for the menu (marked by the caller; clean
+ * up, save and load the menu scene in its own Update, after the caller's frame) and runs the crystal store: the pack list, the price question, the billing call
  * and its answer.
  */
 using UnityEngine;
@@ -29,6 +29,7 @@ public class SceneManager : MonoBehaviour
 	}
 	private RM_PHASE m_rmPhase = RM_PHASE.IGNORE;
 	private int m_iPack;
+	private bool m_bLeave;				// メニューへ戻る
 
 	public void RegisterScene( MainSceneBehaviour screen )
 	{
@@ -38,13 +39,8 @@ public class SceneManager : MonoBehaviour
 		current = this;
 	}
 
-	// 片付けて、保存して、メニューへ
-	public void ChangeSceneMenu()
-	{
-		if( m_screen != null ) m_screen.Cleanup();
-		Player.instance.saving( true );
-		Application.LoadLevel( MenuConst.SCENE_NAME );
-	}
+	// 戻ることだけ記す。呼んだ側がこのフレームで変えた物も保存されるように
+	public void ChangeSceneMenu() { m_bLeave = true; }
 
 	public bool IsRMShoping() { return m_rmPhase != RM_PHASE.IGNORE; }
 
@@ -79,6 +75,14 @@ public class SceneManager : MonoBehaviour
 
 	void Update()
 	{
+		// 片付けて、保存して、メニューへ
+		if( m_bLeave ) {
+			m_bLeave = false;
+			if( m_screen != null ) m_screen.Cleanup();
+			Player.instance.saving( true );
+			Application.LoadLevel( MenuConst.SCENE_NAME );
+			return;
+		}
 		if( m_rmPhase == RM_PHASE.IGNORE ) return;
 		CommonMessageWindow win = messageSystem.commonMessageWindow;
 		switch( m_rmPhase ) {

@@ -343,6 +343,6 @@ public class LaboratoryTests
 		Talk( play, Const.TUTORIAL_TEXT_ID.LABO_8 );
 		Talk( play, Const.TUTORIAL_TEXT_ID.LABO_9 );
 		Assert.Contains( "scene: Menu", play.Do( "run 2" ) );
-		Assert.Equal( Const.GAME_STEP.TUTORIAL_END, play.Player.gameStep );
+		Assert.Contains( "step=" + (int)Const.GAME_STEP.TUTORIAL_END + "\n", play.Saved );
 	}
 }
