@@ -1,8 +1,8 @@
 /*
  * Sits on each screen's own GameObject. It holds the shared message system and list, one for
- * all screens, takes the screen's registration, leaves for the menu (marked by the caller; clean
- * up, save and load the menu scene in its own Update, after the caller's frame) and runs the crystal store: the pack list, the price question, the billing call
- * and its answer.
+ * all screens, takes the screen's registration, leaves for the menu (the caller marks it; its own
+ * Update, at the end of that frame, cleans up, saves and loads the menu scene) and runs the
+ * crystal store: the pack list, the price question, the billing call and its answer.
  */
 using UnityEngine;
 using System.Linq;
