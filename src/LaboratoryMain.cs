@@ -887,7 +887,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 
 		}
 
-		coll.enabled = Util.IsPressed() && !m_list.IsRunning();
+		coll.enabled = Util.IsPressed() && ( m_list == null || !m_list.IsRunning() );
 	}
 
 	void UpdateLaboLvUp( bool bInput = true )

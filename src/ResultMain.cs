@@ -173,6 +173,9 @@ public class ResultMain : MainSceneBehaviour
 	/// session.
 	/// </summary>
 	private bool _hasPublishPermission = false;
+	// The handlers FBInit adds to the static session events; Cleanup removes them.
+	private System.Action<object> m_funcFBGraph;
+	private System.Action m_funcFBSession, m_funcFBReauth;
 
 	/// <summary>
 	/// Must run before m_player.addCharaExp so the snapshot holds pre-reward stats; subtracting the
@@ -880,6 +883,9 @@ public class ResultMain : MainSceneBehaviour
 
 	public override void Cleanup ()
 	{
+		FacebookManager.graphRequestCompletedEvent -= m_funcFBGraph;
+		FacebookManager.sessionOpenedEvent -= m_funcFBSession;
+		FacebookManager.reauthorizationSucceededEvent -= m_funcFBReauth;
 	}
 
 	// Use this for initialization
@@ -1170,16 +1176,16 @@ public class ResultMain : MainSceneBehaviour
 	/// </summary>
 	private void FBInit()
 	{
-		FacebookManager.graphRequestCompletedEvent += ( result ) =>
+		FacebookManager.graphRequestCompletedEvent += m_funcFBGraph = ( result ) =>
 		{
 			Utils.logObject( result );
 		};
-		FacebookManager.sessionOpenedEvent += () =>
+		FacebookManager.sessionOpenedEvent += m_funcFBSession = () =>
 		{
 			// パーミッションを確認しとく
 			this._hasPublishPermission = FacebookAndroid.getSessionPermissions().Contains( "publish_stream" );
 		};
-		FacebookManager.reauthorizationSucceededEvent += () =>
+		FacebookManager.reauthorizationSucceededEvent += m_funcFBReauth = () =>
 		{
 			// パーミッションを確認しとく
 			this._hasPublishPermission = FacebookAndroid.getSessionPermissions().Contains( "publish_stream" );

@@ -438,7 +438,7 @@ public class ShopMain : MainSceneBehaviour
 			// and a cell for 7 with count 1.
 			foreach (var equipInv in equipInvs) {
 				if(equipInv.charaId == -1) {
-					if(prevInv == null || prevInv.equipId != equipInv.equipId || equipInv.created == Const.EQUIP_CREATED) {
+					if(prevInv == null || prevInv.equipId != equipInv.equipId || equipInv.created == Const.EQUIP_CREATED || prevInv.created == Const.EQUIP_CREATED) {
 						iSameNum = 0;
 						cell = m_list.AddEquipInv(equipInv, true, true);
 						// The cell is marked new when the equipment has not been equipped.
