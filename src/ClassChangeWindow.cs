@@ -15,7 +15,7 @@ public class ClassChangeWindow : MonoBehaviour
 
 	public bool isRunning { get { return m_bRunning; } }
 
-	public void SetClassCangeCharacter( int iChara )
+	public void SetClassChangeCharacter( int iChara )
 	{
 		int iA = Util.GetNextClassIndex( iChara, false );
 		int iB = Util.GetNextClassIndex( iChara, true );

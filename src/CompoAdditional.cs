@@ -28,7 +28,7 @@ public class CompoAdditional : MonoBehaviour
 		m_equipInv = eInv;
 		m_labelName.text = eInv.equip.name;
 		m_spriteIcon.spriteName = eInv.type == Const.EQUIP_TYPE_WEAPON ? "WeaponIcon" : "AccessoryIcon";
-		m_spriteFrame.spriteName = Util.GetRealityFrameName( eInv.rarity );
+		m_spriteFrame.spriteName = Util.GetRarityFrameName( eInv.rarity );
 		m_iExState = eInv.exState;
 		m_iExElement = eInv.exElement;
 		// 拡張能力（無ければ空欄で、下地も隠す）

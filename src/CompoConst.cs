@@ -34,8 +34,8 @@ public class CompoConst {
 	public const string COMPO_PARAM_INFO_FORMAT = "道具強化力：{0}\n道具強化回合數：{1}";
 	public const string ADD_SKILL_UP_INFO = "完完成裝備的技能加乘效果機率上升。";
 	public const string ADD_RARE_SKILL_INFO = "提高一定的機率讓完成之後的裝備可以擁有較高數值的加乘效果。";
-	public const string PHSE_NEXT_TEXT = "下一個";
-	public const string PHSE_COMPO_TEXT = "合成";
+	public const string PHASE_NEXT_TEXT = "下一個";
+	public const string PHASE_COMPO_TEXT = "合成";
 	public const string LABEL_RETRY = "重試";
 	public const string ADD_SKILL_INFO_FORMAT = "有一定機率{0}追加技能\n";
 	public const string CHECK_CRYSTAL_COMPO_START = "使用{0}個結晶\n\n開始合成。";

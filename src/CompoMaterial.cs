@@ -36,7 +36,7 @@ public class CompoMaterial : MonoBehaviour {
 		m_labelName.text = string.Empty;
 		m_labelParam.text = string.Empty;
 		m_spriteIcon.spriteName = "BlankIcon";
-		m_spriteFrame.spriteName = Util.GetRealityFrameName(0);
+		m_spriteFrame.spriteName = Util.GetRarityFrameName(0);
 		m_itemInv = null;
 	}
 
@@ -86,7 +86,7 @@ public class CompoMaterial : MonoBehaviour {
 			GetItemText( "冰", inv.item.ice ) +
 			GetItemText( "光", inv.item.light ) +
 			GetItemText( "闇", inv.item.dark );
-		SetReality( inv.rarity );
+		SetRarity( inv.rarity );
 	}
 	
 	// パラメータ文字列を取得
@@ -98,7 +98,7 @@ public class CompoMaterial : MonoBehaviour {
 	}
 	
 	// 素材のレアリティを設定
-	public void SetReality( int iReality ) {
-		m_spriteFrame.spriteName = Util.GetRealityFrameName( iReality );
+	public void SetRarity( int iRarity ) {
+		m_spriteFrame.spriteName = Util.GetRarityFrameName( iRarity );
 	}
 }

@@ -1,6 +1,6 @@
 /*
  * Plays the fusion animation for two copies of one equipment icon, driven as a phase machine in
- * Update while m_bStart is set. SetBaceEquip must run first, because it looks up the icon and
+ * Update while m_bStart is set. SetBaseEquip must run first, because it looks up the icon and
  * frame sprites that the JIN phase animates. BeginCompo resets the fade overlay and starts at
  * BEGIN. Each phase then resets m_fTimer, so every wait is measured from that phase's start. When
  * the flash fades out, m_bEnd is set, and callers poll IsEndCompoShow to continue.
@@ -11,7 +11,7 @@ public class CompoShow : MonoBehaviour {
 
 	private const float FADE_TIME = 4.0f;
 	private const float RECOMPO_TIME = 1.0f;
-	private const float BACE_LENGTH = 640.0f;
+	private const float BASE_LENGTH = 640.0f;
 
 	private enum SHOW_PHASE {
 		IGNORE = 0,			// 処理をスルー
@@ -39,7 +39,7 @@ public class CompoShow : MonoBehaviour {
 	private bool m_bEnd;
 	private float m_fTimer;
 	private bool m_bRecompo;
-	private SHOW_PHASE m_phanse = SHOW_PHASE.IGNORE;
+	private SHOW_PHASE m_phase = SHOW_PHASE.IGNORE;
 
 	// Use this for initialization
 	void Start () {
@@ -48,7 +48,7 @@ public class CompoShow : MonoBehaviour {
 	}
 	
 	// ベースとなる装備を設定
-	public void SetBaceEquip( EquipInv eInv ) {
+	public void SetBaseEquip( EquipInv eInv ) {
 		m_spriteCompoEquipAIcon = m_goCompoEquipA.transform.FindChild( "CreatedItemIcon" ).GetComponent<UISprite>();
 		m_spriteCompoEquipAFrame = m_goCompoEquipA.transform.FindChild( "CreatedItemIconFrame" ).GetComponent<UISprite>();
 		m_spriteCompoEquipBIcon = m_goCompoEquipB.transform.FindChild( "CreatedItemIcon" ).GetComponent<UISprite>();
@@ -56,7 +56,7 @@ public class CompoShow : MonoBehaviour {
 		// Both copies share the base item's look: weapon types get the weapon icon, every other
 		// type gets the accessory icon, and the frame follows rarity.
 		m_spriteCompoEquipAIcon.spriteName = eInv.type == Const.EQUIP_TYPE_WEAPON ? "Weapon" + "Icon" : "Accessory" + "Icon";
-		m_spriteCompoEquipAFrame.spriteName = Util.GetRealityFrameName( eInv.rarity );
+		m_spriteCompoEquipAFrame.spriteName = Util.GetRarityFrameName( eInv.rarity );
 		m_spriteCompoEquipBIcon.spriteName = m_spriteCompoEquipAIcon.spriteName;
 		m_spriteCompoEquipBFrame.spriteName = m_spriteCompoEquipAFrame.spriteName;
 		m_goCompoEquipA.SetActive( false );
@@ -67,7 +67,7 @@ public class CompoShow : MonoBehaviour {
 	// 再合成開始
 	public void BeginRecompo() {
 		// With m_iMatCount at zero this is the same as a fresh BeginCompo. The other branch only
-		// resets timers and flags and leaves m_phanse as it is.
+		// resets timers and flags and leaves m_phase as it is.
 		if( m_iMatCount == 0 ) {
 			BeginCompo( false );
 		} else {
@@ -90,7 +90,7 @@ public class CompoShow : MonoBehaviour {
 		m_bEnd = false;
 		m_bRecompo = false;
 
-		m_phanse = SHOW_PHASE.BEGIN;
+		m_phase = SHOW_PHASE.BEGIN;
 	}
 	
 	// Update is called once per frame
@@ -98,12 +98,12 @@ public class CompoShow : MonoBehaviour {
 		bool bDirty = false;
 		if( m_bStart ) {
 			m_fTimer += Time.deltaTime;
-			switch( m_phanse ) {
+			switch( m_phase ) {
 				case SHOW_PHASE.BEGIN:
 					// BEGIN lasts one frame: it starts the one-shot sprite animation and moves
 					// straight to JIN.
 					Util.PlaySpriteAnim1Shot( m_spriteJin, "CompoMozi", 8 );
-					m_phanse = SHOW_PHASE.JIN;
+					m_phase = SHOW_PHASE.JIN;
 					m_fTimer = 0.0f;
 					break;
 
@@ -111,7 +111,7 @@ public class CompoShow : MonoBehaviour {
 					// Waits until the animation has stopped and more than 0.4 s have passed in
 					// JIN, whichever comes later.
 					if( !Util.IsPlayingSpriteAnim( m_spriteJin ) && m_fTimer > 0.4f ) {
-						m_phanse = SHOW_PHASE.EQUIPMOVE;
+						m_phase = SHOW_PHASE.EQUIPMOVE;
 						// The two copies start 400 units above and below centre and slide to the
 						// origin over 0.3 s. Each sprite's alpha is first set to 0 by a
 						// zero-length tween and then faded to 1 over 0.5 s, so the copies appear
@@ -140,7 +140,7 @@ public class CompoShow : MonoBehaviour {
 					if( m_fTimer >= 0.4f ) {
 						m_goSceneC.SetActive( true );
 						m_spriteJin.transform.parent.parent.gameObject.SetActive( false );
-						m_phanse = SHOW_PHASE.FLASH;
+						m_phase = SHOW_PHASE.FLASH;
 						Util.UITweenerPreBegin<TweenAlpha>( TweenAlpha.Begin( m_spriteFade.gameObject, 0.25f, 1.0f ), UITweener.Method.Linear );
 						m_fTimer = 0.0f;
 					}
@@ -154,7 +154,7 @@ public class CompoShow : MonoBehaviour {
 						m_goCompoEquipA.SetActive( false );
 						m_goCompoEquipB.SetActive( false );
 						Util.UITweenerPreBegin<TweenAlpha>( TweenAlpha.Begin( m_spriteFade.gameObject, 0.3f, 0.0f ) );
-						m_phanse = SHOW_PHASE.END;
+						m_phase = SHOW_PHASE.END;
 						m_bStart = false;
 						m_bEnd = true;
 					}

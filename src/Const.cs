@@ -344,7 +344,7 @@ public class Const
 		29800, 37200, 46300, 57200, 68900, 80200, 93500, 108200, 125000, 149000, 182000, 245000, 312000, 391000, 480000
 	};
 
-	public const int RESEARCH_PERFORMANCE_COMBO_MAXL = 10;	// 研究成果 コンボ最大
+	public const int RESEARCH_PERFORMANCE_COMBO_MAX = 10;	// 研究成果 コンボ最大
 	public const int RESEARCH_PERFORMANCE_GETITEM_MAX = 50;// 研究成果 素材入手数最大
 	public const int RESEARCH_PERFORMANCE_LVUP_MAX = 60;	// 研究成果 レベル上昇最大
 	public const int RESEARCH_LEVEL_MAX = 30;				// 研究最大レベル
@@ -407,56 +407,56 @@ public class Const
 	private static TUTORIAL_TEXT[] _TUTORIAL_TEXT_SET = new TUTORIAL_TEXT[]	// チュートリアル会話の集合
 	{
 		// 開始演出
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "小提示\n\n在戰鬥地圖中的行動\n全部由角色[D02010]自動[-]進行。\n\n只要隨意點擊探索中畫面，\n的任何一個地方，\n就可以加速戰鬥速度。"),
-		new TUTORIAL_TEXT(0, 0, !TLAK_RIGHT, "偏偏是現在，莉莉的魔人化發作・・。真是最差的時機了。"),
-		new TUTORIAL_TEXT(0, 0, !TLAK_RIGHT, "為了要趕快前進，製作新裝備會比較好的樣子。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "\n請選擇[D02010]「合成」\n\n。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "小提示\n\n在戰鬥地圖中的行動\n全部由角色[D02010]自動[-]進行。\n\n只要隨意點擊探索中畫面，\n的任何一個地方，\n就可以加速戰鬥速度。"),
+		new TUTORIAL_TEXT(0, 0, !TALK_RIGHT, "偏偏是現在，莉莉的魔人化發作・・。真是最差的時機了。"),
+		new TUTORIAL_TEXT(0, 0, !TALK_RIGHT, "為了要趕快前進，製作新裝備會比較好的樣子。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "\n請選擇[D02010]「合成」\n\n。"),
 		// ゲーム合成シーン
-		new TUTORIAL_TEXT(0, 0, !TLAK_RIGHT, "武器或是飾品的材料，無法直接使用。"),
-		new TUTORIAL_TEXT(0, 0, !TLAK_RIGHT, "但是，組合金屬或植物等素材，就可以製作裝備。"),
-		new TUTORIAL_TEXT(0, 0, !TLAK_RIGHT, "實際來製作武器看看吧。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "首先，選擇\n\n要製作武器的材料。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "木劍的材料可由\n\n「金屬」與「植物」\n\n的素材組合\n來完成。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "選擇「金屬」類的\n\n素材看看吧。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "選擇「植物」類的\n\n素材看看吧。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "這樣製作木劍\n\n的準備就完成了。\n\n[2030C0]這次雖然選擇了合成素材\n但也可單獨合成材料。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "在這個畫面，是預測合成結果\n\n確認完成後的裝備能力\n\n同時也可以\n\n任意強化能力。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "在這個畫面，經由結晶合成\n\n可提高\n\n技能加乘的發生機率。\n\n[2030C0]此次不使用結晶\n來合成。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "這樣武器就完成了！"),
-		new TUTORIAL_TEXT(0, 0, !TLAK_RIGHT, "好，只要有這個武器，接下來就輕鬆點了。"),
+		new TUTORIAL_TEXT(0, 0, !TALK_RIGHT, "武器或是飾品的材料，無法直接使用。"),
+		new TUTORIAL_TEXT(0, 0, !TALK_RIGHT, "但是，組合金屬或植物等素材，就可以製作裝備。"),
+		new TUTORIAL_TEXT(0, 0, !TALK_RIGHT, "實際來製作武器看看吧。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "首先，選擇\n\n要製作武器的材料。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "木劍的材料可由\n\n「金屬」與「植物」\n\n的素材組合\n來完成。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "選擇「金屬」類的\n\n素材看看吧。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "選擇「植物」類的\n\n素材看看吧。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "這樣製作木劍\n\n的準備就完成了。\n\n[2030C0]這次雖然選擇了合成素材\n但也可單獨合成材料。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "在這個畫面，是預測合成結果\n\n確認完成後的裝備能力\n\n同時也可以\n\n任意強化能力。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "在這個畫面，經由結晶合成\n\n可提高\n\n技能加乘的發生機率。\n\n[2030C0]此次不使用結晶\n來合成。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "這樣武器就完成了！"),
+		new TUTORIAL_TEXT(0, 0, !TALK_RIGHT, "好，只要有這個武器，接下來就輕鬆點了。"),
 		// ステータス
-		new TUTORIAL_TEXT(0, 0, !TLAK_RIGHT, "立刻裝備看看吧。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "\n請選擇[D02010]「人物資料」\n\n。"),
-		new TUTORIAL_TEXT(0, 0, !TLAK_RIGHT, "剛剛製作的武器，先讓我裝備吧。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "\n選擇[D02010]「武器」\n\n請裝備\n木劍。"),
+		new TUTORIAL_TEXT(0, 0, !TALK_RIGHT, "立刻裝備看看吧。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "\n請選擇[D02010]「人物資料」\n\n。"),
+		new TUTORIAL_TEXT(0, 0, !TALK_RIGHT, "剛剛製作的武器，先讓我裝備吧。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "\n選擇[D02010]「武器」\n\n請裝備\n木劍。"),
 		// クエスト
-		new TUTORIAL_TEXT(0, 0, !TLAK_RIGHT, "好了，前往下個場所的準備已完成。趕快往下個目的地前進吧。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "\n請選擇[D02010]「探索」\n\n。"),
-		new TUTORIAL_TEXT(0, 0, !TLAK_RIGHT, "只要穿過下一個汙染街道就是城市了。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "\n請選擇[D02010]「汙染街道」\n\n。"),
-		new TUTORIAL_TEXT(0, 0, !TLAK_RIGHT, "有點擔心莉莉的身體。使用這個結晶趕快往前吧。\n"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "\n取得3個結晶。選擇「即刻回去」\n\n\n\n請使用結晶\n\n開始探索。"),
-		new TUTORIAL_TEXT(0, 0, !TLAK_RIGHT, "這座城市可以得到其他地方很難得到的不可思議素材。"),
-		new TUTORIAL_TEXT(0, 0, !TLAK_RIGHT, "這也是個好機會。使用拾獲的素材來進行關於魔人化的研究。"),
+		new TUTORIAL_TEXT(0, 0, !TALK_RIGHT, "好了，前往下個場所的準備已完成。趕快往下個目的地前進吧。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "\n請選擇[D02010]「探索」\n\n。"),
+		new TUTORIAL_TEXT(0, 0, !TALK_RIGHT, "只要穿過下一個汙染街道就是城市了。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "\n請選擇[D02010]「汙染街道」\n\n。"),
+		new TUTORIAL_TEXT(0, 0, !TALK_RIGHT, "有點擔心莉莉的身體。使用這個結晶趕快往前吧。\n"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "\n取得3個結晶。選擇「即刻回去」\n\n\n\n請使用結晶\n\n開始探索。"),
+		new TUTORIAL_TEXT(0, 0, !TALK_RIGHT, "這座城市可以得到其他地方很難得到的不可思議素材。"),
+		new TUTORIAL_TEXT(0, 0, !TALK_RIGHT, "這也是個好機會。使用拾獲的素材來進行關於魔人化的研究。"),
 		// ステータス
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "\n請點選[D02010]「研究室」\n\n。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "\n請點選[D02010]「研究室」\n\n。"),
 		// ラボ
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "關於研究室\n\n取得合成所需要的硬幣\n\n達到一定程度實績\n\n就可以得到結晶。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "當畫面上出現\n\n「研究成果」時\n\n實際觸碰後\n\n就可得到硬幣。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "而且就算遊戲未啟動\n\n「研究成果」\n\n仍然繼續增加。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "有空時\n\n就去確認看看吧。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "「研究成果」\n\n像這樣連續的觸碰後\n\n會出現各種獎勵。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "再使用素材\n\n來提高「研究等級」後\n\n可增加\n\n「研究成果」出現的量。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "「研究等級」是使用探索中\n\n所得到的n\n各式各樣素材\n\n來提高等級。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "「研究等級」上升後\n\n研究成果的出現量\n\n不只會增加\n\n同時會出現很多的\n「研究成果」。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "再連續觸碰「研究成果」\n\n連線一定數量後\n\n會出現素材。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "剛剛的研究成果連線下\n\n研究順利進行\n\n來達成目標。\n\n完成目標後\n\n可得到報酬。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "「研究等級」上升後\n\n硬幣的取得量\n不只會增加\n\n更多的「研究成果」\n\n會出現。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "而且研究成果連線起來後\n\n珍貴的素材\n\n也會出現。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "就像這樣\n\n「探索」「合成」「研究」\n\n取得平衡後\n\n就可以\n順利進行遊戲了。"),
-		new TUTORIAL_TEXT(-1, 0, !TLAK_RIGHT, "教學到此結束。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "關於研究室\n\n取得合成所需要的硬幣\n\n達到一定程度實績\n\n就可以得到結晶。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "當畫面上出現\n\n「研究成果」時\n\n實際觸碰後\n\n就可得到硬幣。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "而且就算遊戲未啟動\n\n「研究成果」\n\n仍然繼續增加。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "有空時\n\n就去確認看看吧。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "「研究成果」\n\n像這樣連續的觸碰後\n\n會出現各種獎勵。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "再使用素材\n\n來提高「研究等級」後\n\n可增加\n\n「研究成果」出現的量。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "「研究等級」是使用探索中\n\n所得到的n\n各式各樣素材\n\n來提高等級。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "「研究等級」上升後\n\n研究成果的出現量\n\n不只會增加\n\n同時會出現很多的\n「研究成果」。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "再連續觸碰「研究成果」\n\n連線一定數量後\n\n會出現素材。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "剛剛的研究成果連線下\n\n研究順利進行\n\n來達成目標。\n\n完成目標後\n\n可得到報酬。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "「研究等級」上升後\n\n硬幣的取得量\n不只會增加\n\n更多的「研究成果」\n\n會出現。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "而且研究成果連線起來後\n\n珍貴的素材\n\n也會出現。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "就像這樣\n\n「探索」「合成」「研究」\n\n取得平衡後\n\n就可以\n順利進行遊戲了。"),
+		new TUTORIAL_TEXT(-1, 0, !TALK_RIGHT, "教學到此結束。"),
 		// ゲームスタート
-		new TUTORIAL_TEXT(0, 0, !TLAK_RIGHT, "這樣大部分的準備就幾乎完成了。接下來就「探索」到「白色研究所」。"),
+		new TUTORIAL_TEXT(0, 0, !TALK_RIGHT, "這樣大部分的準備就幾乎完成了。接下來就「探索」到「白色研究所」。"),
 	};
 	public static TUTORIAL_TEXT[] TUTORIAL_TEXT_SET {
 		get { return _TUTORIAL_TEXT_SET; }
@@ -547,9 +547,9 @@ public class Const
 	}
 
 	// TALK表示位置フラグ
-	private const bool TLAK_RIGHT = true;
-	private const bool TLAK_LEFT  = false;
-	private const bool TLAK_NON   = false;
+	private const bool TALK_RIGHT = true;
+	private const bool TALK_LEFT  = false;
+	private const bool TALK_NON   = false;
 	// TALK表示顔差分フラグ
 	private const int FACE_NON      = 0;
 	private const int FACE_1        = 0;
@@ -707,9 +707,9 @@ public class Const
 	public const int APP_VERSION_FREE	= 1;	// 無料版VER
 
 	// 無料化ボーナス
-	public const int CHARGE_FREE_BOUNS_CRYSTAL = 50;
-	public const string CHARGE_FREE_BOUNS_TEXT = "Tips\n\nInfection無料化に伴い\n日頃の感謝を込めて、\n[FF00FF]結晶50個[-]を送らせて頂きます。\n[FF0000]\n※データの削除等された場合は、\n再取得できません。";
-	public const string CHARGE_FREE_BOUNS_SELECT = "取得";
+	public const int CHARGE_FREE_BONUS_CRYSTAL = 50;
+	public const string CHARGE_FREE_BONUS_TEXT = "Tips\n\nInfection無料化に伴い\n日頃の感謝を込めて、\n[FF00FF]結晶50個[-]を送らせて頂きます。\n[FF0000]\n※データの削除等された場合は、\n再取得できません。";
+	public const string CHARGE_FREE_BONUS_SELECT = "取得";
 
 	// 通知サービスメッセージ
 	public static string NOTIFICATION_QUESTFINISH_SUBJECT = "探索完成！";

@@ -28,7 +28,7 @@ public class DungeonConst {
 	public const int ELEMENT_NUM_HEAL = 5;    
 
 	public const int AUTO_HEAL_RATE = 10;     
-	public const int NEARDOWM_RATE = 25;
+	public const int NEARDOWN_RATE = 25;
 
 
 	/// <summary>

@@ -97,7 +97,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 	
 	/// <summary>
 	/// Screen mode: IGNORE is idle, ITEM_LIST waits on the material list, SKILL_WINDOW on the skill
-	/// list, SELECT_ELEMEN keeps the flask under the finger, SKILL_INFO shows the skill info
+	/// list, SELECT_ELEMENT keeps the flask under the finger, SKILL_INFO shows the skill info
 	/// window.
 	/// </summary>
 	private PHASE m_phase;
@@ -119,7 +119,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 		IGNORE,
 		ITEM_LIST,
 		SKILL_WINDOW,
-		SELECT_ELEMEN,
+		SELECT_ELEMENT,
 		SKILL_INFO,
 		
 	}
@@ -804,7 +804,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 		case LaboratoryConst.TUTORIAL_PHASE.ACTION_7_W://研究チュートリアルアクション7
 			
 			// Waits until the combo challenge counter is past 1.
-			if( _player.GetResarchPerformanceCombo() > 1 )
+			if( _player.GetResearchPerformanceCombo() > 1 )
 			{
 				SceneManager.messageSystem.EndTutorialArrow();
 				
@@ -818,7 +818,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 	void UpdateTwinkle()
 	{
 		// 結晶出現
-		if( GetLastTwinkleTime() > 8f && GetRestTwinlkleCount() > 0 )
+		if( GetLastTwinkleTime() > 8f && GetRestTwinkleCount() > 0 )
 		{
 			int iType = 0;
 			int iNum = 0;
@@ -828,7 +828,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 
 			// 溜まってないのを探す
 			int jCnt = 0;
-			while( 0 == GetRestTwinlkleCount( iRand ) && jCnt != 5 )
+			while( 0 == GetRestTwinkleCount( iRand ) && jCnt != 5 )
 			{
 				jCnt++;
 				iRand = ( ++iRand ) % Const.ITEM_TYPE_MAX ;
@@ -1022,7 +1022,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 		case PHASE.IGNORE:
 			// Idle: once no shop and no list is open, leftover selections are cleared so the next
 			// list starts empty.
-			if( thisSceneManager.IsRMShoping() == false && m_list.IsRunning() == false )
+			if( thisSceneManager.IsRMShopping() == false && m_list.IsRunning() == false )
 			{
 				int iCnt = m_list.SelectedItemCount();
 				if( iCnt > 0 )
@@ -1118,7 +1118,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 					m_phase = PHASE.IGNORE;
 				}
 			break;
-		case PHASE.SELECT_ELEMEN:
+		case PHASE.SELECT_ELEMENT:
 			// 位置
 			Vector3 v3 = Util.GetUITouchPoint( 0 );
 			if( v3.magnitude == 0f )
@@ -1191,7 +1191,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 		{
 		// Step 1 asks only if some lab has room; otherwise it reports the maximum and stops.
 		case 1:
-			if( GetRestTwinlkleCount() != 0 )
+			if( GetRestTwinkleCount() != 0 )
 			{
 				{
 					SceneManager.messageSystem.commonMessageWindow.SetSelectTypeYesNo( "Yes", "No" );
@@ -1222,7 +1222,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 					else
 					{
 						// Records the spend on the player, deducts it, then fills every lab.
-						_player.mm_iTimeCrunchConsumption += NEED_EXCOIN;
+						_player.m_iTimeCrunchConsumption += NEED_EXCOIN;
 						_player.deleteExCoin( NEED_EXCOIN );
 						TimeCrunch();
 						m_iTimeCrunchPhase = 0;
@@ -1238,7 +1238,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 			break;
 		case 3:
 			// ショップされたか？
-			if( !thisSceneManager.IsRMShoping() )
+			if( !thisSceneManager.IsRMShopping() )
 			{
 				m_iTimeCrunchPhase = 1;
 			}
@@ -1311,7 +1311,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 	private void OnCenterLaboPress()
 	{
 		// Starts lab selection: fades in the covers, shows the flask and gives every LaboData the
-		// center position. In SELECT_ELEMEN, Update keeps the flask 50 units above the finger.
+		// center position. In SELECT_ELEMENT, Update keeps the flask 50 units above the finger.
 		// Ignored while m_bPursuit is false.
 		if( !m_bPursuit ) return;
 
@@ -1343,7 +1343,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 
 		m_bCenterDrag = true;
 
-		m_phase = PHASE.SELECT_ELEMEN;
+		m_phase = PHASE.SELECT_ELEMENT;
 
 		Util.PlaySEofDecision();
 	}
@@ -1563,12 +1563,12 @@ public class LaboratoryMain : MainSceneBehaviour {
 			int iMax = Const.RESEARCH_POINT_CAPACITY[iLV] - Player.instance.GetTwinkleCount( lab.m_iMaterialType );
 			Debug.Log( "iMax = " + iMax );
 
-			float fRandomRote = Random.Range( 0, 180 );
+			float fRandomRot = Random.Range( 0, 180 );
 			// アイテム
 			for( int i = 0; i < iMax; i++ )
 			{
-				float fX = (0 + Random.Range( -15, 15 )) +goLab.transform.localPosition.x + Mathf.Sin( Mathf.PI * 2 * i / iMax + fRandomRote ) * 100;
-				float fY =(0 + Random.Range( -15, 15 )) + goLab.transform.localPosition.y + Mathf.Cos( Mathf.PI * 2 * i / iMax + fRandomRote ) * 100;
+				float fX = (0 + Random.Range( -15, 15 )) +goLab.transform.localPosition.x + Mathf.Sin( Mathf.PI * 2 * i / iMax + fRandomRot ) * 100;
+				float fY =(0 + Random.Range( -15, 15 )) + goLab.transform.localPosition.y + Mathf.Cos( Mathf.PI * 2 * i / iMax + fRandomRot ) * 100;
 				
 				float fTime = Random.Range( 0f, 0.5f);
 
@@ -1941,24 +1941,24 @@ public class LaboratoryMain : MainSceneBehaviour {
 		// at radius about 85.
 		Vector3 v3 = Vector3.zero;
 
-		float fAddRote = Mathf.PI * 2 / (float)(3) * iSpaceNum + Mathf.PI;
-		float fSpane = m_fKiraPosSpaceRangeN;
+		float fAddRot = Mathf.PI * 2 / (float)(3) * iSpaceNum + Mathf.PI;
+		float fSpan = m_fKiraPosSpaceRangeN;
 		if( iSpaceNum >= 3 )
 		{
-			fAddRote = Mathf.PI * 2 / (float)( ( m_ikiraPosMax - 3 ) ) * ( iSpaceNum - 3);
-			fSpane = m_fKiraPosSpaceRangeF;
+			fAddRot = Mathf.PI * 2 / (float)( ( m_ikiraPosMax - 3 ) ) * ( iSpaceNum - 3);
+			fSpan = m_fKiraPosSpaceRangeF;
 		}
 
 		// 配色設定
 		float[] fOrder = new float[5]{ 2, 4, 1, 3, 0 };
 		// 反時計
-		fAddRote += fOrder[iMaterialType] * Mathf.PI / 5 ;
-		fAddRote += Random.Range( -0.2f, 0.2f );
-		fSpane += Random.Range( -5f, 5f );
+		fAddRot += fOrder[iMaterialType] * Mathf.PI / 5 ;
+		fAddRot += Random.Range( -0.2f, 0.2f );
+		fSpan += Random.Range( -5f, 5f );
 
 
-		v3.x = 0 + m_goLabList[iMaterialType].transform.localPosition.x + Mathf.Sin( fAddRote ) * fSpane;
-		v3.y = 0 + m_goLabList[iMaterialType].transform.localPosition.y + Mathf.Cos( fAddRote ) * fSpane;
+		v3.x = 0 + m_goLabList[iMaterialType].transform.localPosition.x + Mathf.Sin( fAddRot ) * fSpan;
+		v3.y = 0 + m_goLabList[iMaterialType].transform.localPosition.y + Mathf.Cos( fAddRot ) * fSpan;
 		return v3;
 	}
 
@@ -1968,15 +1968,15 @@ public class LaboratoryMain : MainSceneBehaviour {
 	{
 		// Places a sparkle that saved data already counts, so bAddTwinkle is false and the count
 		// is not raised again.
-		float fAddRote = ( ( (float)Mathf.PI )*2 )/m_ikiraPosMax * (float)iSpaceNum;
+		float fAddRot = ( ( (float)Mathf.PI )*2 )/m_ikiraPosMax * (float)iSpaceNum;
 		
-		fAddRote += Random.Range( -0.2f, 0.2f );
+		fAddRot += Random.Range( -0.2f, 0.2f );
 
-		float fSpane = ( iSpaceNum % 2 == 0 ? m_fKiraPosSpaceRangeF : m_fKiraPosSpaceRangeN );
-		fSpane += Random.Range( -5f, 5f );
+		float fSpan = ( iSpaceNum % 2 == 0 ? m_fKiraPosSpaceRangeF : m_fKiraPosSpaceRangeN );
+		fSpan += Random.Range( -5f, 5f );
 
-		float fX = 0 + m_goLabList[iMaterialType].transform.localPosition.x + Mathf.Sin( fAddRote ) * fSpane;
-		float fY = 0 + m_goLabList[iMaterialType].transform.localPosition.y + Mathf.Cos( fAddRote ) * fSpane;
+		float fX = 0 + m_goLabList[iMaterialType].transform.localPosition.x + Mathf.Sin( fAddRot ) * fSpan;
+		float fY = 0 + m_goLabList[iMaterialType].transform.localPosition.y + Mathf.Cos( fAddRot ) * fSpan;
 
 		Vector3 v3 = GetPopSparklePos( iMaterialType, iSpaceNum );
 
@@ -1994,9 +1994,9 @@ public class LaboratoryMain : MainSceneBehaviour {
 	private void BeginSparkle( int iMaterialType, int iSpaceNum, float fDelay = 0 )
 	{
 		// 位置ランダム
-		float fRandomRote = Random.Range( 0, 360 );
-		float fX = (0 + Random.Range( -15, 15 )) + m_goLabList[iMaterialType].transform.localPosition.x + Mathf.Sin( fRandomRote ) * 100;
-		float fY = (0 + Random.Range( -15, 15 )) + m_goLabList[iMaterialType].transform.localPosition.y + Mathf.Cos( fRandomRote ) * 100;
+		float fRandomRot = Random.Range( 0, 360 );
+		float fX = (0 + Random.Range( -15, 15 )) + m_goLabList[iMaterialType].transform.localPosition.x + Mathf.Sin( fRandomRot ) * 100;
+		float fY = (0 + Random.Range( -15, 15 )) + m_goLabList[iMaterialType].transform.localPosition.y + Mathf.Cos( fRandomRot ) * 100;
 
 		// The slot layout decides the spawn point of a new sparkle that is counted on the player.
 		Vector3 v3 = GetPopSparklePos( iMaterialType, iSpaceNum );
@@ -2113,14 +2113,14 @@ public class LaboratoryMain : MainSceneBehaviour {
 			int iHour = (int)(GetLastTwinkleTime() / 300f );
 			for( int i = 0; i < iHour; i++ )
 			{
-				if( GetRestTwinlkleCount() > 0 )
+				if( GetRestTwinkleCount() > 0 )
 				{
 					int iRand = Random.Range( 0, Const.ITEM_TYPE_MAX );
 					
 					// 溜まってないのを探す
 					int jCnt = 0;
 					// Same search for a lab with room as in UpdateTwinkle.
-					while( 0 == GetRestTwinlkleCount( iRand ) && jCnt != 5 )
+					while( 0 == GetRestTwinkleCount( iRand ) && jCnt != 5 )
 					{
 						jCnt++;
 						iRand = ( ++iRand ) % Const.ITEM_TYPE_MAX ;
@@ -2205,20 +2205,20 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// 結晶の最大数から、１日前のポイントを引く
 	/// </summary>
 	/// <returns>最大数から１日前のポイントを引いた値</returns>
-	private int GetRestTwinlkleCount()
+	private int GetRestTwinkleCount()
 	{
 		// Total free capacity over all labs; 0 means every lab is full.
 		int iCnt = 0;
 		for( int i = 0; i < Const.ITEM_TYPE_MAX; i++ )
 		{
-			iCnt += GetRestTwinlkleCount(i);
+			iCnt += GetRestTwinkleCount(i);
 		}
 		
 		return iCnt;
 	}
 
 
-	private int GetRestTwinlkleCount( int iMaterialType )
+	private int GetRestTwinkleCount( int iMaterialType )
 	{
 		int iCnt = 0;
 
@@ -2250,12 +2250,12 @@ public class LaboratoryMain : MainSceneBehaviour {
 			int iLV = Player.instance.getResearchLevel( lab.m_iMaterialType );
 			int iMax = Const.RESEARCH_POINT_CAPACITY[iLV] - Player.instance.GetTwinkleCount( lab.m_iMaterialType );
 			
-			float fRandomRote = Random.Range( 0, 180 );
+			float fRandomRot = Random.Range( 0, 180 );
 			
 			for( int j = 0; j < iMax; j++ )
 			{
-				float fX = (0 + Random.Range( -15, 15 )) +lab.transform.localPosition.x + Mathf.Sin( Mathf.PI * 2 * j / iMax + fRandomRote ) * 100;
-				float fY =(0 + Random.Range( -15, 15 )) + lab.transform.localPosition.y + Mathf.Cos( Mathf.PI * 2 * j / iMax + fRandomRote ) * 100;
+				float fX = (0 + Random.Range( -15, 15 )) +lab.transform.localPosition.x + Mathf.Sin( Mathf.PI * 2 * j / iMax + fRandomRot ) * 100;
+				float fY =(0 + Random.Range( -15, 15 )) + lab.transform.localPosition.y + Mathf.Cos( Mathf.PI * 2 * j / iMax + fRandomRot ) * 100;
 				
 				float fTime = Random.Range( 0f, 0.5f);
 				
@@ -2271,7 +2271,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// </summary>
 	/// <returns>スキル文字.</returns>
 	/// <param name="bInfo">Info表示かどうか.</param>
-	private string GetResarchPerformanceComboText( bool bInfo = false )
+	private string GetResearchPerformanceComboText( bool bInfo = false )
 	{
 		// Each challenge has one counter: even means in progress, odd means cleared and waiting to
 		// be claimed, and counter/2 is the stage. The stage picks the text row; column 1 is the
@@ -2279,15 +2279,15 @@ public class LaboratoryMain : MainSceneBehaviour {
 		// UpdateResearchPerformance shows as a master panel.
 		string strRet = string.Empty;
 
-		if( IsEndResarchPerformanceCombo() == true )
+		if( IsEndResearchPerformanceCombo() == true )
 		{
 			// スキル終了なので、表示はnull
 		}
 		else
 		{
-			int nComboCount = GetComboCountResarchPerformanceCombo();
+			int nComboCount = GetComboCountResearchPerformanceCombo();
 			
-			strRet = LaboratoryConst.Text.CHALLENGE1[_player.GetResarchPerformanceCombo() / 2, bInfo ? 1 : 0];
+			strRet = LaboratoryConst.Text.CHALLENGE1[_player.GetResearchPerformanceCombo() / 2, bInfo ? 1 : 0];
 		}
 		return strRet;
 	}
@@ -2295,31 +2295,31 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// <summary>
 	/// スキル終了かどうか
 	/// </summary>
-	/// <returns><c>true</c> if this instance is end resarch performance combo; otherwise, <c>false</c>.</returns>
-	private bool IsEndResarchPerformanceCombo()
+	/// <returns><c>true</c> if this instance is end research performance combo; otherwise, <c>false</c>.</returns>
+	private bool IsEndResearchPerformanceCombo()
 	{
 		// Five stages of two counter values each.
-		return ( _player.GetResarchPerformanceCombo() >= 10 );
+		return ( _player.GetResearchPerformanceCombo() >= 10 );
 	}
 
 	/// <summary>
 	/// スキルクリアしているか
 	/// </summary>
-	/// <returns><c>true</c> if this instance is cleared resarch performance combo; otherwise, <c>false</c>.</returns>
-	private bool IsClearedResarchPerformanceCombo()
+	/// <returns><c>true</c> if this instance is cleared research performance combo; otherwise, <c>false</c>.</returns>
+	private bool IsClearedResearchPerformanceCombo()
 	{
-		return ( ( _player.GetResarchPerformanceCombo() % 2 != 0 ) && ( IsEndResarchPerformanceCombo() == false ) );
+		return ( ( _player.GetResearchPerformanceCombo() % 2 != 0 ) && ( IsEndResearchPerformanceCombo() == false ) );
 	}
 
 	/// <summary>
 	/// 取得すべきコンボ数
 	/// </summary>
 	/// <returns>コンボ数.</returns>
-	private int GetComboCountResarchPerformanceCombo()
+	private int GetComboCountResearchPerformanceCombo()
 	{
 		// Target combo for the stage: counter 4 is stage 2 and needs RESEARCH_COMBO_BONUS[2];
 		// outside the table it is 0.
-		int nComboIndex = _player.GetResarchPerformanceCombo() / 2;		
+		int nComboIndex = _player.GetResearchPerformanceCombo() / 2;		
 		int nComboCount = 0;
 		if( ( nComboIndex >= 0 ) && ( nComboIndex < Const.RESEARCH_COMBO_BONUS.Length ) )
 		{
@@ -2332,21 +2332,21 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// スキル取得文章取得
 	/// </summary>
 	/// <returns>スキル文字.</returns>
-	private string GetResarchPerformanceGetItemText( bool bInfo = false )
+	private string GetResearchPerformanceGetItemText( bool bInfo = false )
 	{
 		string strRet = string.Empty;
 		
-		if( IsEndResarchPerformanceGetItem() )
+		if( IsEndResearchPerformanceGetItem() )
 		{
 			// スキル終了なので、表示はnull
 		}
 		else
 		{
-			string strMatName = GetMatNameResarchPerformanceGetItem();		// Const.ITEM_LIST_TYPESのことだけど
-			int nComboCount = GetComboCountResarchPerformanceGetItem();
-			string strItemName = GetItemNameResarchPerformanceGetItem();
+			string strMatName = GetMatNameResearchPerformanceGetItem();		// Const.ITEM_LIST_TYPESのことだけど
+			int nComboCount = GetComboCountResearchPerformanceGetItem();
+			string strItemName = GetItemNameResearchPerformanceGetItem();
 			
-			strRet = LaboratoryConst.Text.CHALLENGE2[_player.GetResarchPerformanceGetItem() / 2, bInfo ? 1 : 0];
+			strRet = LaboratoryConst.Text.CHALLENGE2[_player.GetResearchPerformanceGetItem() / 2, bInfo ? 1 : 0];
 		}
 		return strRet;
 	}
@@ -2354,31 +2354,31 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// <summary>
 	/// スキル終了かどうか
 	/// </summary>
-	/// <returns><c>true</c> if this instance is end resarch performance combo; otherwise, <c>false</c>.</returns>
-	private bool IsEndResarchPerformanceGetItem()
+	/// <returns><c>true</c> if this instance is end research performance get item; otherwise, <c>false</c>.</returns>
+	private bool IsEndResearchPerformanceGetItem()
 	{
 		// Twenty-five stages; the material cycles with each stage and the combo entry changes
 		// every five stages.
-		return ( _player.GetResarchPerformanceGetItem() >= 50 );
+		return ( _player.GetResearchPerformanceGetItem() >= 50 );
 	}
 	
 	/// <summary>
 	/// スキルクリアしているか
 	/// </summary>
-	/// <returns><c>true</c> if this instance is cleared resarch performance combo; otherwise, <c>false</c>.</returns>
-	private bool IsClearedResarchPerformanceGetItem()
+	/// <returns><c>true</c> if this instance is cleared research performance get item; otherwise, <c>false</c>.</returns>
+	private bool IsClearedResearchPerformanceGetItem()
 	{
-		return ( ( _player.GetResarchPerformanceGetItem() % 2 != 0 ) && ( IsEndResarchPerformanceGetItem() == false ) );
+		return ( ( _player.GetResearchPerformanceGetItem() % 2 != 0 ) && ( IsEndResearchPerformanceGetItem() == false ) );
 	}
 	
 	/// <summary>
 	/// 取得すべきTypeのこと
 	/// </summary>
 	/// <returns>取得すべきType.</returns>
-	private int GetMatTypeResarchPerformanceGetItem()
+	private int GetMatTypeResearchPerformanceGetItem()
 	{
 		// Counter 12 is stage 6, and 6 mod 5 gives material 1.
-		int nMatType = ( _player.GetResarchPerformanceGetItem() / 2 ) % 5;
+		int nMatType = ( _player.GetResearchPerformanceGetItem() / 2 ) % 5;
 		return nMatType;
 	}
 	
@@ -2386,20 +2386,20 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// 取得すべきTypeの名前
 	/// </summary>
 	/// <returns>取得すべきTypeの名前</returns>
-	private string GetMatNameResarchPerformanceGetItem()
+	private string GetMatNameResearchPerformanceGetItem()
 	{
-		return Const.ITEM_LIST_TYPES[ GetMatTypeResarchPerformanceGetItem() ];
+		return Const.ITEM_LIST_TYPES[ GetMatTypeResearchPerformanceGetItem() ];
 	}
 	
 	/// <summary>
 	/// 取得すべきコンボ数
 	/// </summary>
 	/// <returns>コンボ数.</returns>
-	private int GetComboCountResarchPerformanceGetItem()
+	private int GetComboCountResearchPerformanceGetItem()
 	{
-		int nMatType = ( _player.GetResarchPerformanceGetItem() / 2 ) % 5;
+		int nMatType = ( _player.GetResearchPerformanceGetItem() / 2 ) % 5;
 		// Counter 12 uses combo entry 1, since counter/10 steps once every five stages.
-		int nComboIndex = _player.GetResarchPerformanceGetItem() / 10;	
+		int nComboIndex = _player.GetResearchPerformanceGetItem() / 10;	
 		int nComboCount = 0;
 		if( ( nComboIndex >= 0 ) && ( nComboIndex < Const.RESEARCH_COMBO_BONUS.Length ) )
 		{
@@ -2412,10 +2412,10 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// 取得すべきアイテムのID
 	/// </summary>
 	/// <returns>取得すべきアイテムのID</returns>
-	private int GetItemIDResarchPerformanceGetItem()
+	private int GetItemIDResearchPerformanceGetItem()
 	{
-		int nMatType = ( _player.GetResarchPerformanceGetItem() / 2 ) % 5;
-		int nComboCount = GetComboCountResarchPerformanceGetItem();
+		int nMatType = ( _player.GetResearchPerformanceGetItem() / 2 ) % 5;
+		int nComboCount = GetComboCountResearchPerformanceGetItem();
 		
 		return _player.getResearchComboItemId( nMatType, nComboCount );
 	}
@@ -2424,9 +2424,9 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// 取得すべきアイテムの名前
 	/// </summary>
 	/// <returns>取得すべきTypeの名前</returns>
-	private string GetItemNameResarchPerformanceGetItem()
+	private string GetItemNameResearchPerformanceGetItem()
 	{
-		int nItemID = GetItemIDResarchPerformanceGetItem();
+		int nItemID = GetItemIDResearchPerformanceGetItem();
 		string strItemName = string.Empty;
 		// An unknown id gives an empty name.
 		if( Item.ID( nItemID ) != null )
@@ -2441,19 +2441,19 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// </summary>
 	/// <returns>スキル文字.</returns>
 	/// <param name="bInfo">Info表示かどうか.</param>
-	private string GetResarchPerformanceLvUPText( bool bInfo = false )
+	private string GetResearchPerformanceLvUPText( bool bInfo = false )
 	{
 		string strRet = string.Empty;
 		
-		if( IsEndResarchPerformanceLvUP() == true )
+		if( IsEndResearchPerformanceLvUP() == true )
 		{
 			// スキル終了なので、表示はnull
 		}
 		else
 		{
-			string strMatName = GetMatNameResarchPerformanceLvUP();		// Const.ITEM_LIST_TYPESのことだけど
-			int nLvCount = GetLvCountResarchPerformanceLvUP();
-			strRet = LaboratoryConst.Text.CHALLENGE3[_player.GetResarchPerformanceLvUP() / 2, bInfo ? 1 : 0];
+			string strMatName = GetMatNameResearchPerformanceLvUP();		// Const.ITEM_LIST_TYPESのことだけど
+			int nLvCount = GetLvCountResearchPerformanceLvUP();
+			strRet = LaboratoryConst.Text.CHALLENGE3[_player.GetResearchPerformanceLvUP() / 2, bInfo ? 1 : 0];
 		}
 		return strRet;
 	}
@@ -2461,30 +2461,30 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// <summary>
 	/// スキル終了かどうか
 	/// </summary>
-	/// <returns><c>true</c> if this instance is end resarch performance combo; otherwise, <c>false</c>.</returns>
-	private bool IsEndResarchPerformanceLvUP()
+	/// <returns><c>true</c> if this instance is end research performance lv up; otherwise, <c>false</c>.</returns>
+	private bool IsEndResearchPerformanceLvUP()
 	{
 		// Thirty stages; material and level index follow the same counter arithmetic as the item
 		// challenge.
-		return ( _player.GetResarchPerformanceLvUP() >= 60 );
+		return ( _player.GetResearchPerformanceLvUP() >= 60 );
 	}
 	
 	/// <summary>
 	/// スキルクリアしているか
 	/// </summary>
-	/// <returns><c>true</c> if this instance is cleared resarch performance combo; otherwise, <c>false</c>.</returns>
-	private bool IsClearedResarchPerformanceLvUP()
+	/// <returns><c>true</c> if this instance is cleared research performance lv up; otherwise, <c>false</c>.</returns>
+	private bool IsClearedResearchPerformanceLvUP()
 	{
-		return ( ( _player.GetResarchPerformanceLvUP() % 2 != 0 ) && ( IsEndResarchPerformanceLvUP() == false ) );
+		return ( ( _player.GetResearchPerformanceLvUP() % 2 != 0 ) && ( IsEndResearchPerformanceLvUP() == false ) );
 	}
 	
 	/// <summary>
 	/// 取得すべきTypeのこと
 	/// </summary>
 	/// <returns>取得すべきType.</returns>
-	private int GetMatTypeResarchPerformanceLvUP()
+	private int GetMatTypeResearchPerformanceLvUP()
 	{
-		int nMatType = ( _player.GetResarchPerformanceLvUP() / 2 ) % 5;
+		int nMatType = ( _player.GetResearchPerformanceLvUP() / 2 ) % 5;
 		return nMatType;
 	}
 	
@@ -2492,19 +2492,19 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// 取得すべきTypeの名前
 	/// </summary>
 	/// <returns>取得すべきTypeの名前</returns>
-	private string GetMatNameResarchPerformanceLvUP()
+	private string GetMatNameResearchPerformanceLvUP()
 	{
-		return Const.ITEM_LIST_TYPES[ GetMatTypeResarchPerformanceLvUP() ];
+		return Const.ITEM_LIST_TYPES[ GetMatTypeResearchPerformanceLvUP() ];
 	}
 	
 	/// <summary>
 	/// 取得すべきコンボ数
 	/// </summary>
 	/// <returns>コンボ数.</returns>
-	private int GetLvCountResarchPerformanceLvUP()
+	private int GetLvCountResearchPerformanceLvUP()
 	{
-		int nMatType = ( _player.GetResarchPerformanceLvUP() / 2 ) % 5;
-		int nLvIndex = _player.GetResarchPerformanceLvUP() / 10;	
+		int nMatType = ( _player.GetResearchPerformanceLvUP() / 2 ) % 5;
+		int nLvIndex = _player.GetResearchPerformanceLvUP() / 10;	
 		// 99 when the index is past the table.
 		int nLvCount = 99;
 		if( ( nLvIndex >= 0 ) && ( nLvIndex < Const.RESEARCH_PERFORMANCE_LVUP_COUNT.Length ) )
@@ -2521,14 +2521,14 @@ public class LaboratoryMain : MainSceneBehaviour {
 	{
 		// Holding an uncleared panel shows its long text in the shared merit box, placed left,
 		// center or right for panels 1, 2 and 3; empty text closes the box again.
-		if( IsClearedResarchPerformanceCombo() == false )
+		if( IsClearedResearchPerformanceCombo() == false )
 		{
 			if( ((Component)m_labelMerit.transform.parent).gameObject.activeSelf == false )
 			{
 				// スキル中身表示させる
 				((Component)m_labelMerit.transform.parent).gameObject.SetActive( true );
 				Util.SetPosX( m_labelMerit.transform.parent, -180f );
-				m_labelMerit.text = GetResarchPerformanceComboText( true );
+				m_labelMerit.text = GetResearchPerformanceComboText( true );
 				if( string.IsNullOrEmpty( m_labelMerit.text ) )
 				{
 					((Component)m_labelMerit.transform.parent).gameObject.SetActive( false );
@@ -2545,7 +2545,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 		
 		// Release either hides the text box or, when cleared, pays the reward and advances the
 		// counter: 5 crystals here, 3 for the item panel and 2 for the level panel.
-		if( IsClearedResarchPerformanceCombo() == false )
+		if( IsClearedResearchPerformanceCombo() == false )
 		{
 			// スキル中身表示させる
 			((Component)m_labelMerit.transform.parent).gameObject.SetActive( false );
@@ -2556,7 +2556,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 			GetResearchPerformanceCrystal( nCrystal );
 			
 			// 次のスキルに変更
-			_player.ChangeNextResarchPerformanceCombo();
+			_player.ChangeNextResearchPerformanceCombo();
 
 			Util.PlaySEofDecision();
 		}
@@ -2564,14 +2564,14 @@ public class LaboratoryMain : MainSceneBehaviour {
 	
 	private void OnResearchPerformance2Press()
 	{
-		if( IsClearedResarchPerformanceGetItem() == false )
+		if( IsClearedResearchPerformanceGetItem() == false )
 		{
 			if( ((Component)m_labelMerit.transform.parent).gameObject.activeSelf == false )
 			{
 				// スキル中身表示させる
 				((Component)m_labelMerit.transform.parent).gameObject.SetActive( true );
 				Util.SetPosX( m_labelMerit.transform.parent, 0f );
-				m_labelMerit.text = GetResarchPerformanceGetItemText( true );
+				m_labelMerit.text = GetResearchPerformanceGetItemText( true );
 				if( string.IsNullOrEmpty( m_labelMerit.text ) )
 				{
 					((Component)m_labelMerit.transform.parent).gameObject.SetActive( false );
@@ -2583,7 +2583,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 	private void OnResearchPerformance2Release()
 	{
 		
-		if( IsClearedResarchPerformanceGetItem() == false )
+		if( IsClearedResearchPerformanceGetItem() == false )
 		{
 			// スキル中身表示させる
 			((Component)m_labelMerit.transform.parent).gameObject.SetActive( false );
@@ -2594,7 +2594,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 			GetResearchPerformanceCrystal( nCrystal );
 			
 			// 次のスキルに変更
-			_player.ChangeNextResarchPerformanceGetItem();
+			_player.ChangeNextResearchPerformanceGetItem();
 
 			Util.PlaySEofDecision();
 		}
@@ -2602,14 +2602,14 @@ public class LaboratoryMain : MainSceneBehaviour {
 	
 	private void OnResearchPerformance3Press()
 	{
-		if( IsClearedResarchPerformanceLvUP() == false )
+		if( IsClearedResearchPerformanceLvUP() == false )
 		{
 			if( ((Component)m_labelMerit.transform.parent).gameObject.activeSelf == false )
 			{
 				// スキル中身表示させる
 				((Component)m_labelMerit.transform.parent).gameObject.SetActive( true );
 				Util.SetPosX( m_labelMerit.transform.parent, 180f );
-				m_labelMerit.text = GetResarchPerformanceLvUPText( true );
+				m_labelMerit.text = GetResearchPerformanceLvUPText( true );
 				if( string.IsNullOrEmpty( m_labelMerit.text ) )
 				{
 					((Component)m_labelMerit.transform.parent).gameObject.SetActive( false );
@@ -2621,7 +2621,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 	private void OnResearchPerformance3Release()
 	{
 		
-		if( IsClearedResarchPerformanceLvUP() == false )
+		if( IsClearedResearchPerformanceLvUP() == false )
 		{
 			// スキル中身表示させる
 			((Component)m_labelMerit.transform.parent).gameObject.SetActive( false );
@@ -2632,7 +2632,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 			GetResearchPerformanceCrystal( nCrystal );
 			
 			// 次のスキルに変更
-			_player.ChangeNextResarchPerformanceLvUP();
+			_player.ChangeNextResearchPerformanceLvUP();
 
 			Util.PlaySEofDecision();
 		}
@@ -2649,9 +2649,9 @@ public class LaboratoryMain : MainSceneBehaviour {
 		CheckResearchPerformanceLvUP();
 		
 		// 内容
-		m_labelResearchPerformance[ 0 ].text = GetResarchPerformanceComboText();
-		m_labelResearchPerformance[ 1 ].text = GetResarchPerformanceGetItemText();
-		m_labelResearchPerformance[ 2 ].text = GetResarchPerformanceLvUPText();
+		m_labelResearchPerformance[ 0 ].text = GetResearchPerformanceComboText();
+		m_labelResearchPerformance[ 1 ].text = GetResearchPerformanceGetItemText();
+		m_labelResearchPerformance[ 2 ].text = GetResearchPerformanceLvUPText();
 		
 		// 内容がnullだったら
 		for( int nCnt = 0; nCnt < 3; nCnt++ )
@@ -2665,9 +2665,9 @@ public class LaboratoryMain : MainSceneBehaviour {
 		}
 		
 		// OKボタン
-		m_spriteResearchPerformanceOK[ 0 ].spriteName = ( IsClearedResarchPerformanceCombo() == true ? "ClearChallenge" : "NoClearChallenge" );
-		m_spriteResearchPerformanceOK[ 1 ].spriteName = ( IsClearedResarchPerformanceGetItem() == true ? "ClearChallenge" : "NoClearChallenge" );
-		m_spriteResearchPerformanceOK[ 2 ].spriteName = ( IsClearedResarchPerformanceLvUP() == true ? "ClearChallenge" : "NoClearChallenge" );
+		m_spriteResearchPerformanceOK[ 0 ].spriteName = ( IsClearedResearchPerformanceCombo() == true ? "ClearChallenge" : "NoClearChallenge" );
+		m_spriteResearchPerformanceOK[ 1 ].spriteName = ( IsClearedResearchPerformanceGetItem() == true ? "ClearChallenge" : "NoClearChallenge" );
+		m_spriteResearchPerformanceOK[ 2 ].spriteName = ( IsClearedResearchPerformanceLvUP() == true ? "ClearChallenge" : "NoClearChallenge" );
 	}
 	
 	/// <summary>
@@ -2675,15 +2675,15 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// </summary>
 	private void CheckResearchPerformanceCombo()
 	{
-		if( IsClearedResarchPerformanceCombo() == false )
+		if( IsClearedResearchPerformanceCombo() == false )
 		{
-			int nComboCount = GetComboCountResarchPerformanceCombo();
+			int nComboCount = GetComboCountResearchPerformanceCombo();
 			
 			// Compared with the live combo count, so reaching the target in the middle of a combo
 			// is enough.
 			if( m_iDropCount >= nComboCount )
 			{
-				_player.ChangeNextResarchPerformanceCombo();
+				_player.ChangeNextResearchPerformanceCombo();
 			}
 		}
 	}
@@ -2698,12 +2698,12 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// </summary>
 	private void CheckResearchPerformanceGetItem()
 	{
-		if( IsClearedResarchPerformanceGetItem() == false )
+		if( IsClearedResearchPerformanceGetItem() == false )
 		{
-			int nItemID = GetItemIDResarchPerformanceGetItem();
+			int nItemID = GetItemIDResearchPerformanceGetItem();
 			if( nItemID == getItemID )
 			{
-				_player.ChangeNextResarchPerformanceGetItem();
+				_player.ChangeNextResearchPerformanceGetItem();
 			}
 		}
 		// Reset every check, so a reported id counts only for the next check.
@@ -2715,17 +2715,17 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// </summary>
 	private void CheckResearchPerformanceLvUP()
 	{
-		if( IsClearedResarchPerformanceLvUP() == false )
+		if( IsClearedResearchPerformanceLvUP() == false )
 		{
-			int nMatType = GetMatTypeResarchPerformanceLvUP();
+			int nMatType = GetMatTypeResearchPerformanceLvUP();
 			
-			int nLvCount = GetLvCountResarchPerformanceLvUP();
+			int nLvCount = GetLvCountResearchPerformanceLvUP();
 			
 			// Uses saved levels, not the displayed m_iLv.
 			int nLv = _player.getResearchLevel( nMatType );
 			if( nLv >= nLvCount )
 			{
-				_player.ChangeNextResarchPerformanceLvUP();
+				_player.ChangeNextResearchPerformanceLvUP();
 			}
 		}
 	}

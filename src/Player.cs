@@ -40,9 +40,9 @@ public class Player
 	public Const.GAME_STEP gameStep = Const.GAME_STEP.DUNGEON_TUTORIAL;
 
 	// 結晶の使用累計
-	public int mm_iItemHaveUpConsumption;
-	public int mm_iEquipHaveUpConsumption;
-	public int mm_iTimeCrunchConsumption;
+	public int m_iItemHaveUpConsumption;
+	public int m_iEquipHaveUpConsumption;
+	public int m_iTimeCrunchConsumption;
 
 	internal QuestInv m_questInv;
 	internal int[] m_iResearchExp = new int[5];
@@ -155,12 +155,12 @@ public class Player
 	public void SetLastTwinkleTime() { m_lastTwinkleTime = DateTime.Now; }
 
 	// 研究の実績：偶数は挑戦中、奇数は達成済み
-	public int GetResarchPerformanceCombo() { return m_iChallenge[0]; }
-	public int GetResarchPerformanceGetItem() { return m_iChallenge[1]; }
-	public int GetResarchPerformanceLvUP() { return m_iChallenge[2]; }
-	public void ChangeNextResarchPerformanceCombo() { m_iChallenge[0]++; }
-	public void ChangeNextResarchPerformanceGetItem() { m_iChallenge[1]++; }
-	public void ChangeNextResarchPerformanceLvUP() { m_iChallenge[2]++; }
+	public int GetResearchPerformanceCombo() { return m_iChallenge[0]; }
+	public int GetResearchPerformanceGetItem() { return m_iChallenge[1]; }
+	public int GetResearchPerformanceLvUP() { return m_iChallenge[2]; }
+	public void ChangeNextResearchPerformanceCombo() { m_iChallenge[0]++; }
+	public void ChangeNextResearchPerformanceGetItem() { m_iChallenge[1]++; }
+	public void ChangeNextResearchPerformanceLvUP() { m_iChallenge[2]++; }
 
 	// 保存。bFlush ならすぐにファイルへ書く
 	public void saving( bool bFlush )

@@ -25,7 +25,7 @@ public class ResultMain : MainSceneBehaviour
 	/// add 3 per frame and finish in 84 frames.
 	/// </summary>
 	private const int COUNT_ANIM_TIME = 120;	// アニメーション時の加算かかる時間(フレーム数)
-	private const float SNS_LOGGIN_TIMEOUT = 10.0f;	// ログインタイムアウト
+	private const float SNS_LOGIN_TIMEOUT = 10.0f;	// ログインタイムアウト
 	private const float LVUP_ANIM_LOOP_TIME = 1.5f;	// レベルアップアニメーションループ秒数
 
 	// 使用するアセット
@@ -156,7 +156,7 @@ public class ResultMain : MainSceneBehaviour
 		/// <summary>
 		/// Waits, under the same timeout, for the publish permission requested in ISLOGIN.
 		/// </summary>
-		CHK_,
+		CHK_PERMISSION,
 		POST_MESS,	// メッセージ投稿
 		GET_CRYSTAL,// 結晶追加
 		END_FACEBOOK,
@@ -349,7 +349,7 @@ public class ResultMain : MainSceneBehaviour
 		if (SceneManager.messageSystem.commonMessageWindow.isRunning){
 			return;
 		}
-		// Characters 0 to 2 each pass through UpdateShowLvUpParam, UpdateShowClassCahge, an
+		// Characters 0 to 2 each pass through UpdateShowLvUpParam, UpdateShowClassChange, an
 		// optional UpdateClassChange, and UpdateNextCharLvUpWait; ClickLvUpFinish then moves to
 		// the next index.
 		if (m_iShowLvUpCharNum < 3) {
@@ -393,15 +393,15 @@ public class ResultMain : MainSceneBehaviour
 			ShowLevelUpParam(m_iShowLvUpCharNum, iValue);
 			
 			if (iValue > 4) {
-				ChangeUpdateFunc (UpdateShowClassCahge);
+				ChangeUpdateFunc (UpdateShowClassChange);
 			}			
 		} else {
 			LevelUpInit();
-			ChangeUpdateFunc (UpdateShowClassCahge);
+			ChangeUpdateFunc (UpdateShowClassChange);
 		}
 	}
 
-	private void UpdateShowClassCahge()
+	private void UpdateShowClassChange()
 	{
 		// メッセージ表示中は次の処理に行かない
 		if (SceneManager.messageSystem.commonMessageWindow.isRunning){
@@ -415,7 +415,7 @@ public class ResultMain : MainSceneBehaviour
 		// It later returns here, so the check runs again after every change.
 		if (showIndex >= nextClassChangelevel){
 			ChangeUpdateFunc(UpdateClassChange);
-			SceneManager.messageSystem.classChangeWindow.SetClassCangeCharacter(m_iShowLvUpCharNum);
+			SceneManager.messageSystem.classChangeWindow.SetClassChangeCharacter(m_iShowLvUpCharNum);
 			SceneManager.messageSystem.classChangeWindow.BeginMessageWindow();
 			return;
 		}else{
@@ -444,9 +444,9 @@ public class ResultMain : MainSceneBehaviour
 		SceneManager.messageSystem.commonMessageWindow.SetMessage(RegisterText);
 		SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
 		SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
-		// Back in UpdateShowClassCahge, the sequence waits for this confirmation message to close
+		// Back in UpdateShowClassChange, the sequence waits for this confirmation message to close
 		// before checking the level again.
-		ChangeUpdateFunc(UpdateShowClassCahge);
+		ChangeUpdateFunc(UpdateShowClassChange);
 	}
 
 	// 次のキャラレベルアップ準備
@@ -836,7 +836,7 @@ public class ResultMain : MainSceneBehaviour
 				m_fTwitterTimer += Time.deltaTime;
 			}
 			// 念のためのタイムアウト
-			if (m_fTwitterTimer > SNS_LOGGIN_TIMEOUT){
+			if (m_fTwitterTimer > SNS_LOGIN_TIMEOUT){
 				// ログイン状態を取れなかった
 				SceneManager.messageSystem.commonMessageWindow.SetMessage("無法登入Twitter。");
 				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
@@ -977,14 +977,14 @@ public class ResultMain : MainSceneBehaviour
 			}else if(treasure.item.type == Const.ITEM_TYPE_VIRUS){
 				itemIcon.spriteName = "VirusIcon";
 			}
-			iconFrame.spriteName = Util.GetRealityFrameName(treasure.item.rarity);
+			iconFrame.spriteName = Util.GetRarityFrameName(treasure.item.rarity);
 		} else {
 			if (treasure.equip.type == Const.EQUIP_TYPE_WEAPON) {
 				itemIcon.spriteName = "WeaponIcon";
 			}else if(treasure.equip.type == Const.EQUIP_TYPE_ACCE){
 				itemIcon.spriteName = "AccessoryIcon";
 			}
-			iconFrame.spriteName = Util.GetRealityFrameName(treasure.equip.rarity);
+			iconFrame.spriteName = Util.GetRarityFrameName(treasure.equip.rarity);
 		}
 		// Both sprites are scaled to 64 by 64.
 		iconFrame.transform.localScale = new Vector3 (64, 64, 1);
@@ -993,7 +993,7 @@ public class ResultMain : MainSceneBehaviour
 
 	private void UpdateFacebook()
 	{
-		// Follows the Twitter flow, but adds the CHK_ phase to get publish permission before
+		// Follows the Twitter flow, but adds the CHK_PERMISSION phase to get publish permission before
 		// posting.
 		switch(m_iFacebookPhase){
 		case FACEBOOK_PHASE.IGNORE:
@@ -1055,20 +1055,20 @@ public class ResultMain : MainSceneBehaviour
 			loginState = FacebookAndroid.isSessionValid();
 			if(loginState){
 				// With the permission already granted, posting comes next; otherwise it is
-				// requested and CHK_ waits for the reauthorization event to set the flag.
+				// requested and CHK_PERMISSION waits for the reauthorization event to set the flag.
 				if (_hasPublishPermission) {
 					m_iFacebookPhase = FACEBOOK_PHASE.POST_MESS;
 				}else{
 					string[] publish = {"publish_stream"};
 					FacebookAndroid.reauthorizeWithPublishPermissions (publish, FacebookSessionDefaultAudience.Everyone);
-					m_iFacebookPhase = FACEBOOK_PHASE.CHK_;
+					m_iFacebookPhase = FACEBOOK_PHASE.CHK_PERMISSION;
 				}
 				m_fFacebookTimer = 0;
 			}else{
 				m_fFacebookTimer += Time.deltaTime;
 			}
 			// 念のためのタイムアウト
-			if (m_fFacebookTimer > SNS_LOGGIN_TIMEOUT){
+			if (m_fFacebookTimer > SNS_LOGIN_TIMEOUT){
 				// ログイン状態を取れなかった
 				SceneManager.messageSystem.commonMessageWindow.SetMessage("無法登入Facebook。");
 				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
@@ -1077,7 +1077,7 @@ public class ResultMain : MainSceneBehaviour
 				m_iFacebookPhase = FACEBOOK_PHASE.IGNORE;
 			}
 			break;
-		case FACEBOOK_PHASE.CHK_:
+		case FACEBOOK_PHASE.CHK_PERMISSION:
 			if (_hasPublishPermission){
 				m_iFacebookPhase = FACEBOOK_PHASE.POST_MESS;
 				m_fFacebookTimer = 0;
@@ -1085,7 +1085,7 @@ public class ResultMain : MainSceneBehaviour
 				m_fFacebookTimer += Time.deltaTime;
 			}
 			// 念のためのタイムアウト
-			if (m_fFacebookTimer > SNS_LOGGIN_TIMEOUT){
+			if (m_fFacebookTimer > SNS_LOGIN_TIMEOUT){
 				// ログイン状態を取れなかった
 				SceneManager.messageSystem.commonMessageWindow.SetMessage("無法登入Facebook。");
 				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
@@ -1172,7 +1172,7 @@ public class ResultMain : MainSceneBehaviour
 
 	/// <summary>
 	/// Both the session-opened event and the reauthorization event recompute the permission from
-	/// the current session, which the ISLOGIN and CHK_ phases then read.
+	/// the current session, which the ISLOGIN and CHK_PERMISSION phases then read.
 	/// </summary>
 	private void FBInit()
 	{

@@ -54,9 +54,9 @@ namespace PlayerData
 			}
 			p.m_iChallenge = Ints( "challenge", 3 );
 			int[] used = Ints( "consumption", 3 );
-			p.mm_iItemHaveUpConsumption = used[0];
-			p.mm_iEquipHaveUpConsumption = used[1];
-			p.mm_iTimeCrunchConsumption = used[2];
+			p.m_iItemHaveUpConsumption = used[0];
+			p.m_iEquipHaveUpConsumption = used[1];
+			p.m_iTimeCrunchConsumption = used[2];
 		}
 
 		public static void Save( Player p )
@@ -83,7 +83,7 @@ namespace PlayerData
 			PlayerPrefs.SetString( "specialTwinkle", string.Join( ",", special ) );
 			PlayerPrefs.SetString( "twinkleTime", p.m_lastTwinkleTime.ToString( TIME_FORMAT, CultureInfo.InvariantCulture ) );
 			PlayerPrefs.SetString( "challenge", string.Join( ",", p.m_iChallenge ) );
-			PlayerPrefs.SetString( "consumption", string.Join( ",", p.mm_iItemHaveUpConsumption, p.mm_iEquipHaveUpConsumption, p.mm_iTimeCrunchConsumption ) );
+			PlayerPrefs.SetString( "consumption", string.Join( ",", p.m_iItemHaveUpConsumption, p.m_iEquipHaveUpConsumption, p.m_iTimeCrunchConsumption ) );
 		}
 
 		private static string[] List( string key, char sep )

@@ -42,7 +42,7 @@ public class SceneManager : MonoBehaviour
 	// 戻ることだけ記す。呼んだ側がこのフレームで変えた物も保存されるように
 	public void ChangeSceneMenu() { m_bLeave = true; }
 
-	public bool IsRMShoping() { return m_rmPhase != RM_PHASE.IGNORE; }
+	public bool IsRMShopping() { return m_rmPhase != RM_PHASE.IGNORE; }
 
 	// 結晶が足りないので購入をすすめる
 	public void SuggestRMShopList()

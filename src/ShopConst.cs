@@ -63,11 +63,11 @@ public class ShopConst
 	/// The three formats are the select, confirm and done stages of a sale, each with its own
 	/// answer labels; {0} to {2} are filled in by the caller.
 	/// </summary>
-	public const string SELL_ITEM_FOMAT1 = "選擇的道具\n\n{0} {1} {2}可以變賣";
+	public const string SELL_ITEM_FORMAT1 = "選擇的道具\n\n{0} {1} {2}可以變賣";
 	public const string SELL_ITEM_ANSWER1_OK = "確認";
-	public const string SELL_ITEM_FOMAT2 = "確定要變賣\n\n選擇的道具？";
+	public const string SELL_ITEM_FORMAT2 = "確定要變賣\n\n選擇的道具？";
 	public const string SELL_ITEM_ANSWER2_YES = "Yes";
 	public const string SELL_ITEM_ANSWER2_NO = "No";
-	public const string SELL_ITEM_FOMAT3 = "選擇的道具\n\n變賣完成";
+	public const string SELL_ITEM_FORMAT3 = "選擇的道具\n\n變賣完成";
 	public const string SELL_ITEM_ANSWER3_OK = "確認";
 }

@@ -151,7 +151,7 @@ public class ShopMain : MainSceneBehaviour
 					// A sale is applied only when the premium store is closed and the list has
 					// been closed with a selection still in it; ClearSelectItems afterwards stops
 					// the same selection from being sold again next frame.
-					if(thisSceneManager.IsRMShoping() == false) {
+					if(thisSceneManager.IsRMShopping() == false) {
 						if(!m_list.IsRunning()) {
 							int itemCount = m_list.SelectedItemCount();
 							if (0 < itemCount) {
@@ -275,7 +275,7 @@ public class ShopMain : MainSceneBehaviour
 							_player.itemMax += 20;
 							// Running total of premium coins spent on material capacity, kept on
 							// the player singleton.
-							Player.instance.mm_iItemHaveUpConsumption += 10;
+							Player.instance.m_iItemHaveUpConsumption += 10;
 							_player.deleteExCoin(10);
 							string mess = string.Format("素材的最大持有數量\n\n已增加20。\n\n{0}個 → {1}個", oldMaxItem, _player.itemMax);
 							SceneManager.messageSystem.commonMessageWindow.SetMessage(mess, 520, 520);
@@ -292,7 +292,7 @@ public class ShopMain : MainSceneBehaviour
 							// becomes 60.
 							int oldMaxEquip = _player.equipMax;
 							_player.equipMax += 10;
-							Player.instance.mm_iEquipHaveUpConsumption += 10;
+							Player.instance.m_iEquipHaveUpConsumption += 10;
 							_player.deleteExCoin(10);
 							string mess = string.Format("裝備的最大持有數量\n\n已增加10。\n\n{0}個 → {1}個", oldMaxEquip, _player.equipMax);
 							SceneManager.messageSystem.commonMessageWindow.SetMessage(mess, 520, 520);
@@ -346,7 +346,7 @@ public class ShopMain : MainSceneBehaviour
 				case PHASE.CLASS_RECHANGE3:
 					// Runs in one frame: it loads the character into the class window, opens it
 					// and moves on to wait for it.
-					SceneManager.messageSystem.classChangeWindow.SetClassCangeCharacter(iClassChangeChar);
+					SceneManager.messageSystem.classChangeWindow.SetClassChangeCharacter(iClassChangeChar);
 					SceneManager.messageSystem.classChangeWindow.BeginMessageWindow();
 					m_phase = PHASE.CLASS_RECHANGE4;
 					break;

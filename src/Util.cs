@@ -44,7 +44,7 @@ public static class Util
 	}
 
 	// レアリティの枠
-	public static string GetRealityFrameName( int iRarity ) { return "IconFrame" + iRarity; }
+	public static string GetRarityFrameName( int iRarity ) { return "IconFrame" + iRarity; }
 
 	public static void PlaySpriteAnim1Shot( UISprite sprite, string strPrefix, int iFrames )
 	{

@@ -46,7 +46,7 @@ public class CompoTests
 	{
 		Play play = new Play( "Compo", SAVE );
 		CompoShow show = Part<CompoShow>( play, "CompoShow" );
-		play.Do( "msg CompoShow SetBaceEquip equip:1", "msg CompoShow BeginCompo" );
+		play.Do( "msg CompoShow SetBaseEquip equip:1", "msg CompoShow BeginCompo" );
 		string shown = play.Do( "run 20" );
 		Assert.Contains( "Jin: [CompoMozi8]", shown );
 		Assert.False( show.IsEndCompoShow() );

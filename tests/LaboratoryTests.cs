@@ -209,7 +209,7 @@ public class LaboratoryTests
 		Assert.Contains( "使用5個結晶", play.Do( "run 1" ) );
 		play.Do( "msg ButtonYes OnClick", "run 1" );
 		Assert.Equal( 7, play.Player.exCoin );
-		Assert.Equal( 5, play.Player.mm_iTimeCrunchConsumption );
+		Assert.Equal( 5, play.Player.m_iTimeCrunchConsumption );
 		Assert.Equal( 10, Twinkles( play ) );
 		Assert.Equal( 10, Children( play, "KirakiraBase" ).Length );
 
@@ -275,13 +275,13 @@ public class LaboratoryTests
 		string shown = play.Do( "msg ResearchPerformance2 OnPress false", "up" );
 		Assert.Contains( "Buttons/GetCrystal(Clone)/Count: \"×3\"", shown );
 		Assert.Equal( 3, play.Player.exCoin );
-		Assert.Equal( 2, play.Player.GetResarchPerformanceGetItem() );
+		Assert.Equal( 2, play.Player.GetResearchPerformanceGetItem() );
 		Assert.Contains( "ResearchPerformance2/Info: \"取得火之草\"", shown );
 		Assert.Contains( "GetCrystal(Clone): hidden", play.Do( "run 90" ) );
 
 		// the level challenge clears itself at metal level 5 and pays 2
 		play = new Play( "Laboratory", LAB + "research=800" );
-		Assert.Equal( 1, play.Player.GetResarchPerformanceLvUP() );
+		Assert.Equal( 1, play.Player.GetResearchPerformanceLvUP() );
 		play.Do( "msg ResearchPerformance3 OnPress true", "msg ResearchPerformance3 OnPress false", "run 1" );
 		Assert.Equal( 2, play.Player.exCoin );
 		Assert.Equal( "植物Lv5", play.Host.Find( "ResearchPerformance3/Info" ).GetComponent<UILabel>().text );
