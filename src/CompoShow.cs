@@ -55,7 +55,7 @@ public class CompoShow : MonoBehaviour {
 		m_spriteCompoEquipBFrame = m_goCompoEquipB.transform.FindChild( "CreatedItemIconFrame" ).GetComponent<UISprite>();
 		// Both copies share the base item's look: weapon types get the weapon icon, every other
 		// type gets the accessory icon, and the frame follows rarity.
-		m_spriteCompoEquipAIcon.spriteName = eInv.type == Const.EQUIP_TYPE_WEAPON ? "Weapon" + "Icon" : "Accessory" + "Icon";
+		m_spriteCompoEquipAIcon.spriteName = eInv.type == Const.EQUIP_TYPE_WEAPON ? "WeaponIcon" : "AccessoryIcon";
 		m_spriteCompoEquipAFrame.spriteName = Util.GetRarityFrameName( eInv.rarity );
 		m_spriteCompoEquipBIcon.spriteName = m_spriteCompoEquipAIcon.spriteName;
 		m_spriteCompoEquipBFrame.spriteName = m_spriteCompoEquipAFrame.spriteName;
@@ -95,7 +95,6 @@ public class CompoShow : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		bool bDirty = false;
 		if( m_bStart ) {
 			m_fTimer += Time.deltaTime;
 			switch( m_phase ) {

@@ -106,9 +106,6 @@ public class CompoSkillCheck : MonoBehaviour {
 		m_labelElement.text = additional.GetElementParamText();
 		m_spriteIcon.spriteName = additional.m_spriteIcon.spriteName;
 		m_spriteFrame.spriteName = additional.m_spriteFrame.spriteName;
-		int iExState = additional.m_iExState;
-		int iExElement = additional.m_iExElement;
-		int iCompoLevel = Player.instance.compoLevel;
 		Debug.Log( m_spriteAddSkillTypeBack1 );
 		// The skill-type backgrounds and labels mirror whatever the CompoAdditional panel
 		// currently shows.

@@ -867,13 +867,13 @@ public class Const
 	
 	public static string COUNT_COIN_TEXT(int i)
 	{
-		return (String.Empty + i) + COIN_NAME;
+		return i + COIN_NAME;
 	}
 
 	public const string EXCOIN_PRICE_NAME	= "個";		// 結晶名
 	public static string COUNT_EXCOIN_TEXT(int i)
 	{
-		return ((String.Empty + i) + EXCOIN_PRICE_NAME) + "結晶";
+		return i + EXCOIN_PRICE_NAME + "結晶";
 	}
 
 	public const string EXP_NAME			= "EXP";	// 経験値名

@@ -99,7 +99,7 @@ public class DungeonConst {
 	/// and STAFF_ROLL_IMAGE declared above it; moved higher, it would read 0 and a null array and
 	/// fail.
 	/// </summary>
-	public static float STAFF_ROLL_CHANGE_IMAGE_TIME = STAFF_ROLL_BASE_TIME / (float)STAFF_ROLL_IMAGE.Length + 0.85f;//スタッフロールの切り替え時間
+	public static float STAFF_ROLL_CHANGE_IMAGE_TIME = STAFF_ROLL_BASE_TIME / STAFF_ROLL_IMAGE.Length + 0.85f;//スタッフロールの切り替え時間
 
 	/// <summary>
 	/// Seven angles, indexed by stage kind in the order of the label row below; valid indices are 0
@@ -168,6 +168,6 @@ public class DungeonConst {
 	/// 67 / 10 gives 6.7 s per page, so the ten pages fill exactly the 67 s span. Like the image
 	/// timing, this line must stay below the array it measures.
 	/// </summary>
-	public static float STAFF_ROLL_CHANGE_TEXT_TIME = STAFF_ROLL_BASE_TIME / (float)STAFF_ROLL_TEXT.Length;//スタッフロールの切り替え時間
+	public static float STAFF_ROLL_CHANGE_TEXT_TIME = STAFF_ROLL_BASE_TIME / STAFF_ROLL_TEXT.Length;//スタッフロールの切り替え時間
 
 }

@@ -792,7 +792,6 @@ public class LaboratoryMain : MainSceneBehaviour {
 			break;
 		case LaboratoryConst.TUTORIAL_PHASE.ACTION_7_S://研究チュートリアルアクション7
 			
-			Transform tra = m_labelResearchPerformanceOK[0].transform;
 			float fxr = -130f;
 			float fyr = -460f;
 			
@@ -821,8 +820,6 @@ public class LaboratoryMain : MainSceneBehaviour {
 		if( GetLastTwinkleTime() > 8f && GetRestTwinkleCount() > 0 )
 		{
 			int iType = 0;
-			int iNum = 0;
-			float fX, fY;
 
 			int iRand = Random.Range( 0, Const.ITEM_TYPE_MAX );
 
@@ -1053,8 +1050,6 @@ public class LaboratoryMain : MainSceneBehaviour {
 			// List open without OK: closing it any other way returns to idle.
 			if( !m_list.IsOKButtonClicked() )
 			{
-				int iCnt = m_list.SelectedItemCount();
-				
 				if( !m_list.IsRunning() )
 				{
 					m_phase = PHASE.IGNORE;
@@ -1173,7 +1168,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 		{
 			// Debug gain: keypad 1 to 5 or the Android debug menu add 100 times the current level
 			// to that material each frame; at level 0 this adds nothing.
-			if( Input.GetKey( (KeyCode)(KeyCode.Keypad1 + i ) ) || Util.IsAndroidMenuDebug() )
+			if( Input.GetKey( KeyCode.Keypad1 + i ) || Util.IsAndroidMenuDebug() )
 			{
 				AddMaterialEXP( i, 100 * m_iLv[i] );
 
@@ -1567,8 +1562,8 @@ public class LaboratoryMain : MainSceneBehaviour {
 			// アイテム
 			for( int i = 0; i < iMax; i++ )
 			{
-				float fX = (0 + Random.Range( -15, 15 )) +goLab.transform.localPosition.x + Mathf.Sin( Mathf.PI * 2 * i / iMax + fRandomRot ) * 100;
-				float fY =(0 + Random.Range( -15, 15 )) + goLab.transform.localPosition.y + Mathf.Cos( Mathf.PI * 2 * i / iMax + fRandomRot ) * 100;
+				float fX = Random.Range( -15, 15 ) + goLab.transform.localPosition.x + Mathf.Sin( Mathf.PI * 2 * i / iMax + fRandomRot ) * 100;
+				float fY = Random.Range( -15, 15 ) + goLab.transform.localPosition.y + Mathf.Cos( Mathf.PI * 2 * i / iMax + fRandomRot ) * 100;
 				
 				float fTime = Random.Range( 0f, 0.5f);
 
@@ -1620,7 +1615,6 @@ public class LaboratoryMain : MainSceneBehaviour {
 		m_fRateTarget[iType] = iLv;
 		if( iLv < 30 )
 		{
-			float fTmp = ( (float)_player.getResearchExp( iType ) - Const.RESEARCH_EXP_TABLE[iLv] ) / ( Const.RESEARCH_EXP_TABLE[iLv + 1] - Const.RESEARCH_EXP_TABLE[iLv] );
 			m_fRateTarget[iType] += ( (float)_player.getResearchExp( iType ) - Const.RESEARCH_EXP_TABLE[iLv] ) / ( Const.RESEARCH_EXP_TABLE[iLv + 1] - Const.RESEARCH_EXP_TABLE[iLv] );
 		}
 	}
@@ -1941,11 +1935,11 @@ public class LaboratoryMain : MainSceneBehaviour {
 		// at radius about 85.
 		Vector3 v3 = Vector3.zero;
 
-		float fAddRot = Mathf.PI * 2 / (float)(3) * iSpaceNum + Mathf.PI;
+		float fAddRot = Mathf.PI * 2 / 3 * iSpaceNum + Mathf.PI;
 		float fSpan = m_fKiraPosSpaceRangeN;
 		if( iSpaceNum >= 3 )
 		{
-			fAddRot = Mathf.PI * 2 / (float)( ( m_ikiraPosMax - 3 ) ) * ( iSpaceNum - 3);
+			fAddRot = Mathf.PI * 2 / ( m_ikiraPosMax - 3 ) * ( iSpaceNum - 3);
 			fSpan = m_fKiraPosSpaceRangeF;
 		}
 
@@ -1957,8 +1951,8 @@ public class LaboratoryMain : MainSceneBehaviour {
 		fSpan += Random.Range( -5f, 5f );
 
 
-		v3.x = 0 + m_goLabList[iMaterialType].transform.localPosition.x + Mathf.Sin( fAddRot ) * fSpan;
-		v3.y = 0 + m_goLabList[iMaterialType].transform.localPosition.y + Mathf.Cos( fAddRot ) * fSpan;
+		v3.x = m_goLabList[iMaterialType].transform.localPosition.x + Mathf.Sin( fAddRot ) * fSpan;
+		v3.y = m_goLabList[iMaterialType].transform.localPosition.y + Mathf.Cos( fAddRot ) * fSpan;
 		return v3;
 	}
 
@@ -1968,15 +1962,15 @@ public class LaboratoryMain : MainSceneBehaviour {
 	{
 		// Places a sparkle that saved data already counts, so bAddTwinkle is false and the count
 		// is not raised again.
-		float fAddRot = ( ( (float)Mathf.PI )*2 )/m_ikiraPosMax * (float)iSpaceNum;
+		float fAddRot = Mathf.PI * 2 / m_ikiraPosMax * iSpaceNum;
 		
 		fAddRot += Random.Range( -0.2f, 0.2f );
 
 		float fSpan = ( iSpaceNum % 2 == 0 ? m_fKiraPosSpaceRangeF : m_fKiraPosSpaceRangeN );
 		fSpan += Random.Range( -5f, 5f );
 
-		float fX = 0 + m_goLabList[iMaterialType].transform.localPosition.x + Mathf.Sin( fAddRot ) * fSpan;
-		float fY = 0 + m_goLabList[iMaterialType].transform.localPosition.y + Mathf.Cos( fAddRot ) * fSpan;
+		float fX = m_goLabList[iMaterialType].transform.localPosition.x + Mathf.Sin( fAddRot ) * fSpan;
+		float fY = m_goLabList[iMaterialType].transform.localPosition.y + Mathf.Cos( fAddRot ) * fSpan;
 
 		Vector3 v3 = GetPopSparklePos( iMaterialType, iSpaceNum );
 
@@ -1995,8 +1989,8 @@ public class LaboratoryMain : MainSceneBehaviour {
 	{
 		// 位置ランダム
 		float fRandomRot = Random.Range( 0, 360 );
-		float fX = (0 + Random.Range( -15, 15 )) + m_goLabList[iMaterialType].transform.localPosition.x + Mathf.Sin( fRandomRot ) * 100;
-		float fY = (0 + Random.Range( -15, 15 )) + m_goLabList[iMaterialType].transform.localPosition.y + Mathf.Cos( fRandomRot ) * 100;
+		float fX = Random.Range( -15, 15 ) + m_goLabList[iMaterialType].transform.localPosition.x + Mathf.Sin( fRandomRot ) * 100;
+		float fY = Random.Range( -15, 15 ) + m_goLabList[iMaterialType].transform.localPosition.y + Mathf.Cos( fRandomRot ) * 100;
 
 		// The slot layout decides the spawn point of a new sparkle that is counted on the player.
 		Vector3 v3 = GetPopSparklePos( iMaterialType, iSpaceNum );
@@ -2193,9 +2187,8 @@ public class LaboratoryMain : MainSceneBehaviour {
 	private float GetLastTwinkleTime()
 	{
 		// 経過時間
-		double fTime = 0;
 		// Uses the local clock through DateTime.Now.
-		fTime = (System.DateTime.Now - _player.GetLastTwinkleTime()).TotalSeconds;
+		double fTime = (System.DateTime.Now - _player.GetLastTwinkleTime()).TotalSeconds;
 
 		return (float)fTime;
 	}
@@ -2254,8 +2247,8 @@ public class LaboratoryMain : MainSceneBehaviour {
 			
 			for( int j = 0; j < iMax; j++ )
 			{
-				float fX = (0 + Random.Range( -15, 15 )) +lab.transform.localPosition.x + Mathf.Sin( Mathf.PI * 2 * j / iMax + fRandomRot ) * 100;
-				float fY =(0 + Random.Range( -15, 15 )) + lab.transform.localPosition.y + Mathf.Cos( Mathf.PI * 2 * j / iMax + fRandomRot ) * 100;
+				float fX = Random.Range( -15, 15 ) + lab.transform.localPosition.x + Mathf.Sin( Mathf.PI * 2 * j / iMax + fRandomRot ) * 100;
+				float fY = Random.Range( -15, 15 ) + lab.transform.localPosition.y + Mathf.Cos( Mathf.PI * 2 * j / iMax + fRandomRot ) * 100;
 				
 				float fTime = Random.Range( 0f, 0.5f);
 				
@@ -2285,8 +2278,6 @@ public class LaboratoryMain : MainSceneBehaviour {
 		}
 		else
 		{
-			int nComboCount = GetComboCountResearchPerformanceCombo();
-			
 			strRet = LaboratoryConst.Text.CHALLENGE1[_player.GetResearchPerformanceCombo() / 2, bInfo ? 1 : 0];
 		}
 		return strRet;
@@ -2523,15 +2514,15 @@ public class LaboratoryMain : MainSceneBehaviour {
 		// center or right for panels 1, 2 and 3; empty text closes the box again.
 		if( IsClearedResearchPerformanceCombo() == false )
 		{
-			if( ((Component)m_labelMerit.transform.parent).gameObject.activeSelf == false )
+			if( m_labelMerit.transform.parent.gameObject.activeSelf == false )
 			{
 				// スキル中身表示させる
-				((Component)m_labelMerit.transform.parent).gameObject.SetActive( true );
+				m_labelMerit.transform.parent.gameObject.SetActive( true );
 				Util.SetPosX( m_labelMerit.transform.parent, -180f );
 				m_labelMerit.text = GetResearchPerformanceComboText( true );
 				if( string.IsNullOrEmpty( m_labelMerit.text ) )
 				{
-					((Component)m_labelMerit.transform.parent).gameObject.SetActive( false );
+					m_labelMerit.transform.parent.gameObject.SetActive( false );
 				}
 			}
 		}
@@ -2548,7 +2539,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 		if( IsClearedResearchPerformanceCombo() == false )
 		{
 			// スキル中身表示させる
-			((Component)m_labelMerit.transform.parent).gameObject.SetActive( false );
+			m_labelMerit.transform.parent.gameObject.SetActive( false );
 		}
 		else
 		{
@@ -2566,15 +2557,15 @@ public class LaboratoryMain : MainSceneBehaviour {
 	{
 		if( IsClearedResearchPerformanceGetItem() == false )
 		{
-			if( ((Component)m_labelMerit.transform.parent).gameObject.activeSelf == false )
+			if( m_labelMerit.transform.parent.gameObject.activeSelf == false )
 			{
 				// スキル中身表示させる
-				((Component)m_labelMerit.transform.parent).gameObject.SetActive( true );
+				m_labelMerit.transform.parent.gameObject.SetActive( true );
 				Util.SetPosX( m_labelMerit.transform.parent, 0f );
 				m_labelMerit.text = GetResearchPerformanceGetItemText( true );
 				if( string.IsNullOrEmpty( m_labelMerit.text ) )
 				{
-					((Component)m_labelMerit.transform.parent).gameObject.SetActive( false );
+					m_labelMerit.transform.parent.gameObject.SetActive( false );
 				}
 			}
 		}
@@ -2586,7 +2577,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 		if( IsClearedResearchPerformanceGetItem() == false )
 		{
 			// スキル中身表示させる
-			((Component)m_labelMerit.transform.parent).gameObject.SetActive( false );
+			m_labelMerit.transform.parent.gameObject.SetActive( false );
 		}
 		else
 		{
@@ -2604,15 +2595,15 @@ public class LaboratoryMain : MainSceneBehaviour {
 	{
 		if( IsClearedResearchPerformanceLvUP() == false )
 		{
-			if( ((Component)m_labelMerit.transform.parent).gameObject.activeSelf == false )
+			if( m_labelMerit.transform.parent.gameObject.activeSelf == false )
 			{
 				// スキル中身表示させる
-				((Component)m_labelMerit.transform.parent).gameObject.SetActive( true );
+				m_labelMerit.transform.parent.gameObject.SetActive( true );
 				Util.SetPosX( m_labelMerit.transform.parent, 180f );
 				m_labelMerit.text = GetResearchPerformanceLvUPText( true );
 				if( string.IsNullOrEmpty( m_labelMerit.text ) )
 				{
-					((Component)m_labelMerit.transform.parent).gameObject.SetActive( false );
+					m_labelMerit.transform.parent.gameObject.SetActive( false );
 				}
 			}
 		}
@@ -2624,7 +2615,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 		if( IsClearedResearchPerformanceLvUP() == false )
 		{
 			// スキル中身表示させる
-			((Component)m_labelMerit.transform.parent).gameObject.SetActive( false );
+			m_labelMerit.transform.parent.gameObject.SetActive( false );
 		}
 		else
 		{

@@ -309,7 +309,7 @@ public class ResultMain : MainSceneBehaviour
 		}
 		// The step is always at least 1, so a total of 0 finishes on the first frame. For example,
 		// 500 coins give 500 / 120 + 1 = 5 per frame, taking 100 frames.
-		m_iShowCoin += Mathf.RoundToInt((float)(m_iGetCoin / COUNT_ANIM_TIME + 1));
+		m_iShowCoin += Mathf.RoundToInt(m_iGetCoin / COUNT_ANIM_TIME + 1);
 		
 		if (m_iShowCoin >= m_iGetCoin) {
 			m_iShowCoin = m_iGetCoin;
@@ -328,7 +328,7 @@ public class ResultMain : MainSceneBehaviour
 		}
 		// Same stepping as the coin counter. For example, 90 experience gives 90 / 120 + 1 = 1 per
 		// frame.
-		m_iShowExp += Mathf.RoundToInt((float)(m_iGetExp / COUNT_ANIM_TIME + 1));
+		m_iShowExp += Mathf.RoundToInt(m_iGetExp / COUNT_ANIM_TIME + 1);
 
 		if (m_iShowExp >= m_iGetExp) {
 			m_iShowExp = m_iGetExp;
@@ -676,7 +676,6 @@ public class ResultMain : MainSceneBehaviour
 			m_goLevelUp.SetActive(false);
 			return;
 		}
-		Character iCharNumData = Player.instance.characters[iNum];
 		m_goLevelUp.SetActive(true);
 		m_spriteLvUpMess = m_goLevelUp.transform.FindChild("Caption/Sprite").GetComponent<UISprite>();
 		m_labelLvUpInfo = m_goLevelUp.transform.FindChild("Information").GetComponent<UILabel>();
@@ -1051,8 +1050,7 @@ public class ResultMain : MainSceneBehaviour
 			}
 			break;
 		case FACEBOOK_PHASE.ISLOGIN: // ログインチェック
-			bool loginState = false;
-			loginState = FacebookAndroid.isSessionValid();
+			bool loginState = FacebookAndroid.isSessionValid();
 			if(loginState){
 				// With the permission already granted, posting comes next; otherwise it is
 				// requested and CHK_PERMISSION waits for the reauthorization event to set the flag.
@@ -1129,11 +1127,9 @@ public class ResultMain : MainSceneBehaviour
 	public void OnPressed(ResultItem item)
 	{
 		try{
-			int num = 0;
-			num = Int32.Parse(item.name[item.name.Length - 1] + string.Empty);
+			int num = Int32.Parse(item.name[item.name.Length - 1] + string.Empty);
 			num += Int32.Parse(item.name[item.name.Length - 2] + string.Empty) * GET_EXCOIN_COUNT;
-				string infomessage;
-				infomessage = (m_getTreasure[num].itemId != 0 ? 
+				string infomessage = (m_getTreasure[num].itemId != 0 ? 
 				               m_getTreasure[num].item.name :
 				               m_getTreasure[num].equip.name + Const.EQUIP_EX_MATERIAL_NAME) + " × " + m_getTreasure[num].num;
 			if (!bInfoOpen){

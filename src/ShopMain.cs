@@ -720,10 +720,8 @@ public class ShopMain : MainSceneBehaviour
 		}
 		void NPC2MoveEnd() {
 			if(m_bNPC2Move) {
-				// GetComponent on a Collider returns a collider on the same GameObject, which here
-				// is the stored collider itself.
-				collEquipSell.GetComponent<Collider>().enabled = true;
-				collMaterialSell.GetComponent<Collider>().enabled = true;
+				collEquipSell.enabled = true;
+				collMaterialSell.enabled = true;
 				m_bNPC2Move = false;
 			}
 		}
