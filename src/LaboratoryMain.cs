@@ -302,7 +302,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 		{
 			m_iLv[i] = _player.getResearchLevel( i );
 			m_fRate[i] = m_iLv[i];
-			if( m_iLv[i] < 30 )
+			if( m_iLv[i] < Const.RESEARCH_LEVEL_MAX )
 			{
 				m_fRate[i] += ( (float)_player.getResearchExp( i ) - Const.RESEARCH_EXP_TABLE[m_iLv[i]] )/(Const.RESEARCH_EXP_TABLE[m_iLv[i] + 1] - Const.RESEARCH_EXP_TABLE[m_iLv[i]]);
 			}
@@ -353,7 +353,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 
 		// Pushes each gauge into its LaboData without spawning effects, then clears the target
 		// lab.
-		for( int i = 0; i < 5; i++ )
+		for( int i = 0; i < Const.ITEM_TYPE_MAX; i++ )
 		{
 			m_iElementType = i;
 			UpdateLaboLvUp( false );
@@ -817,7 +817,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 	void UpdateTwinkle()
 	{
 		// 結晶出現
-		if( GetLastTwinkleTime() > 8f && GetRestTwinkleCount() > 0 )
+		if( GetLastTwinkleTime() > LaboratoryConst.TWINKLE_TIME_LABO && GetRestTwinkleCount() > 0 )
 		{
 			int iType = 0;
 
@@ -825,7 +825,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 
 			// 溜まってないのを探す
 			int jCnt = 0;
-			while( 0 == GetRestTwinkleCount( iRand ) && jCnt != 5 )
+			while( 0 == GetRestTwinkleCount( iRand ) && jCnt != Const.ITEM_TYPE_MAX )
 			{
 				jCnt++;
 				iRand = ( ++iRand ) % Const.ITEM_TYPE_MAX ;
@@ -836,7 +836,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 			// GetEmptyKiraPos returns -1 when all ten slots are taken; BeginSparkle then marks no
 			// slot.
 			int iNum2 = GetEmptyKiraPos( iRand );
-			if( jCnt != 5 )
+			if( jCnt != Const.ITEM_TYPE_MAX )
 			{
 				BeginSparkle( iType, iNum2  );
 			}
@@ -918,7 +918,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 		bool bLvUp = false;
 		// Each whole step between m_fRate and m_iLv is one level gained. Example: rate 5.2 with
 		// m_iLv 3 ends at m_iLv 5; several levels in one call still give one level-up effect.
-		while( m_fRate[iType] - m_iLv[iType] >= 1 && _player.getResearchLevel( iType ) <= 30 )
+		while( m_fRate[iType] - m_iLv[iType] >= 1 && _player.getResearchLevel( iType ) <= Const.RESEARCH_LEVEL_MAX )
 		{
 			m_iLv[iType]++;
 
@@ -926,7 +926,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 		}
 
 		// マックス
-		if( _player.getResearchLevel( iType ) >= 30 )
+		if( _player.getResearchLevel( iType ) >= Const.RESEARCH_LEVEL_MAX )
 		{
 			m_fRate[iType] = 31;
 		}
@@ -1164,7 +1164,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 			SetSkillButton( i );
 		}
 
-		for( int i = 0; i < 5; i++ )
+		for( int i = 0; i < Const.ITEM_TYPE_MAX; i++ )
 		{
 			// Debug gain: keypad 1 to 5 or the Android debug menu add 100 times the current level
 			// to that material each frame; at level 0 this adds nothing.
@@ -1572,7 +1572,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 				// Walks forward, wrapping at 10, to the first free slot.
 				while( m_bKiraPos[lab.m_iMaterialType, iNum] != false ){
 					// あいていないのでさがす
-					iNum = ( iNum + 1 ) % (10);
+					iNum = ( iNum + 1 ) % m_ikiraPosMax;
 				}
 
 				Vector3 vPos = GetPopSparklePos( lab.m_iMaterialType, iNum );
@@ -1613,7 +1613,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 		
 		// アニメーション用
 		m_fRateTarget[iType] = iLv;
-		if( iLv < 30 )
+		if( iLv < Const.RESEARCH_LEVEL_MAX )
 		{
 			m_fRateTarget[iType] += ( (float)_player.getResearchExp( iType ) - Const.RESEARCH_EXP_TABLE[iLv] ) / ( Const.RESEARCH_EXP_TABLE[iLv + 1] - Const.RESEARCH_EXP_TABLE[iLv] );
 		}
@@ -1913,10 +1913,10 @@ public class LaboratoryMain : MainSceneBehaviour {
 		// wraps; all ten slots are tried and -1 means none is free.
 		int iPos = Random.Range( 0, 9 );
 
-		for( int i = 0; i < 10; i++ )
+		for( int i = 0; i < m_ikiraPosMax; i++ )
 		{
 			iPos++;
-			iPos %= 10;
+			iPos %= m_ikiraPosMax;
 			if( !m_bKiraPos[iMat, iPos] ) 
 			{
 				return iPos;
@@ -2104,7 +2104,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 			DeleteKirakira();
 
 			// ログ時間
-			int iHour = (int)(GetLastTwinkleTime() / 300f );
+			int iHour = (int)(GetLastTwinkleTime() / LaboratoryConst.TWINKLE_TIME_OTHER );
 			for( int i = 0; i < iHour; i++ )
 			{
 				if( GetRestTwinkleCount() > 0 )
@@ -2114,14 +2114,14 @@ public class LaboratoryMain : MainSceneBehaviour {
 					// 溜まってないのを探す
 					int jCnt = 0;
 					// Same search for a lab with room as in UpdateTwinkle.
-					while( 0 == GetRestTwinkleCount( iRand ) && jCnt != 5 )
+					while( 0 == GetRestTwinkleCount( iRand ) && jCnt != Const.ITEM_TYPE_MAX )
 					{
 						jCnt++;
 						iRand = ( ++iRand ) % Const.ITEM_TYPE_MAX ;
 					}
 					
 					int iType = iRand;
-					if( jCnt != 5 )
+					if( jCnt != Const.ITEM_TYPE_MAX )
 					{
 						_player.AddTwinkle( iType, 1 );
 					}
@@ -2159,7 +2159,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 			DeleteSKira();
 			
 			// 特殊結晶
-			for( int i = 0; i < 5; i++ )
+			for( int i = 0; i < Const.ITEM_TYPE_MAX; i++ )
 			{
 				// Saved special sparkles, five materials by five ranks.
 				for( int j = 0; j < 5; j++ )
@@ -2290,7 +2290,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 	private bool IsEndResearchPerformanceCombo()
 	{
 		// Five stages of two counter values each.
-		return ( _player.GetResearchPerformanceCombo() >= 10 );
+		return ( _player.GetResearchPerformanceCombo() >= Const.RESEARCH_PERFORMANCE_COMBO_MAX );
 	}
 
 	/// <summary>
@@ -2350,7 +2350,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 	{
 		// Twenty-five stages; the material cycles with each stage and the combo entry changes
 		// every five stages.
-		return ( _player.GetResearchPerformanceGetItem() >= 50 );
+		return ( _player.GetResearchPerformanceGetItem() >= Const.RESEARCH_PERFORMANCE_GETITEM_MAX );
 	}
 	
 	/// <summary>
@@ -2369,7 +2369,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 	private int GetMatTypeResearchPerformanceGetItem()
 	{
 		// Counter 12 is stage 6, and 6 mod 5 gives material 1.
-		int nMatType = ( _player.GetResearchPerformanceGetItem() / 2 ) % 5;
+		int nMatType = ( _player.GetResearchPerformanceGetItem() / 2 ) % Const.ITEM_TYPE_MAX;
 		return nMatType;
 	}
 	
@@ -2388,7 +2388,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// <returns>コンボ数.</returns>
 	private int GetComboCountResearchPerformanceGetItem()
 	{
-		int nMatType = ( _player.GetResearchPerformanceGetItem() / 2 ) % 5;
+		int nMatType = ( _player.GetResearchPerformanceGetItem() / 2 ) % Const.ITEM_TYPE_MAX;
 		// Counter 12 uses combo entry 1, since counter/10 steps once every five stages.
 		int nComboIndex = _player.GetResearchPerformanceGetItem() / 10;	
 		int nComboCount = 0;
@@ -2405,7 +2405,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// <returns>取得すべきアイテムのID</returns>
 	private int GetItemIDResearchPerformanceGetItem()
 	{
-		int nMatType = ( _player.GetResearchPerformanceGetItem() / 2 ) % 5;
+		int nMatType = ( _player.GetResearchPerformanceGetItem() / 2 ) % Const.ITEM_TYPE_MAX;
 		int nComboCount = GetComboCountResearchPerformanceGetItem();
 		
 		return _player.getResearchComboItemId( nMatType, nComboCount );
@@ -2457,7 +2457,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 	{
 		// Thirty stages; material and level index follow the same counter arithmetic as the item
 		// challenge.
-		return ( _player.GetResearchPerformanceLvUP() >= 60 );
+		return ( _player.GetResearchPerformanceLvUP() >= Const.RESEARCH_PERFORMANCE_LVUP_MAX );
 	}
 	
 	/// <summary>
@@ -2475,7 +2475,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// <returns>取得すべきType.</returns>
 	private int GetMatTypeResearchPerformanceLvUP()
 	{
-		int nMatType = ( _player.GetResearchPerformanceLvUP() / 2 ) % 5;
+		int nMatType = ( _player.GetResearchPerformanceLvUP() / 2 ) % Const.ITEM_TYPE_MAX;
 		return nMatType;
 	}
 	
@@ -2494,7 +2494,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// <returns>コンボ数.</returns>
 	private int GetLvCountResearchPerformanceLvUP()
 	{
-		int nMatType = ( _player.GetResearchPerformanceLvUP() / 2 ) % 5;
+		int nMatType = ( _player.GetResearchPerformanceLvUP() / 2 ) % Const.ITEM_TYPE_MAX;
 		int nLvIndex = _player.GetResearchPerformanceLvUP() / 10;	
 		// 99 when the index is past the table.
 		int nLvCount = 99;
@@ -2543,7 +2543,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 		}
 		else
 		{
-			int nCrystal = 5;
+			int nCrystal = Const.RESEARCH_PERFORMANCE_COMBO_CRYSTAL;
 			GetResearchPerformanceCrystal( nCrystal );
 			
 			// 次のスキルに変更
@@ -2581,7 +2581,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 		}
 		else
 		{
-			int nCrystal = 3;
+			int nCrystal = Const.RESEARCH_PERFORMANCE_GETITEM_CRYSTAL;
 			GetResearchPerformanceCrystal( nCrystal );
 			
 			// 次のスキルに変更
@@ -2619,7 +2619,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 		}
 		else
 		{
-			int nCrystal = 2;
+			int nCrystal = Const.RESEARCH_PERFORMANCE_LVUP_CRYSTAL;
 			GetResearchPerformanceCrystal( nCrystal );
 			
 			// 次のスキルに変更

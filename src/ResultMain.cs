@@ -15,10 +15,6 @@ using Prime31;
 
 public class ResultMain : MainSceneBehaviour
 {
-	/// <summary>
-	/// The same value also sets the frame count of the level-up sprite animations and the tens
-	/// multiplier OnPressed uses to decode an item index from its name.
-	/// </summary>
 	private const int GET_EXCOIN_COUNT = 10;	// 初クリア時の取得結晶数
 	/// <summary>
 	/// The count-up adds total / 120 + 1 per frame, using integer division. For example, 250 coins
@@ -352,7 +348,7 @@ public class ResultMain : MainSceneBehaviour
 		// Characters 0 to 2 each pass through UpdateShowLvUpParam, UpdateShowClassChange, an
 		// optional UpdateClassChange, and UpdateNextCharLvUpWait; ClickLvUpFinish then moves to
 		// the next index.
-		if (m_iShowLvUpCharNum < 3) {
+		if (m_iShowLvUpCharNum < Const.CHARA_ID_MAX) {
 			// Calling it with no argument hides the panel first; the indexed call below then
 			// rebuilds it for the current character.
 			LevelUpInit();
@@ -670,9 +666,9 @@ public class ResultMain : MainSceneBehaviour
 	/// either of those. It also replays the face tweens from the start and hides the button until
 	/// UpdateNextCharLvUpWait shows it.
 	/// </summary>
-	private void LevelUpInit(int iNum = -1)
+	private void LevelUpInit(int iNum = Const.CHARA_NONE_ID)
 	{
-		if (iNum == -1) {
+		if (iNum == Const.CHARA_NONE_ID) {
 			m_goLevelUp.SetActive(false);
 			return;
 		}
@@ -702,8 +698,8 @@ public class ResultMain : MainSceneBehaviour
 		// Frame 1 is shown right away, before the one-shot animation plays through.
 		m_spriteLvUpFace.spriteName = FaceFileName + 1;
 		m_spriteLvUpMess.spriteName = MessFileName + 1;
-		Util.PlaySpriteAnim1Shot(m_spriteLvUpFace, FaceFileName, GET_EXCOIN_COUNT);
-		Util.PlaySpriteAnim1Shot(m_spriteLvUpMess, MessFileName, GET_EXCOIN_COUNT);
+		Util.PlaySpriteAnim1Shot(m_spriteLvUpFace, FaceFileName, 10);
+		Util.PlaySpriteAnim1Shot(m_spriteLvUpMess, MessFileName, 10);
 		m_fLvUpAnimTimer = 0.0f;
 	}
 
@@ -1128,7 +1124,7 @@ public class ResultMain : MainSceneBehaviour
 	{
 		try{
 			int num = Int32.Parse(item.name[item.name.Length - 1] + string.Empty);
-			num += Int32.Parse(item.name[item.name.Length - 2] + string.Empty) * GET_EXCOIN_COUNT;
+			num += Int32.Parse(item.name[item.name.Length - 2] + string.Empty) * 10;
 				string infomessage = (m_getTreasure[num].itemId != 0 ? 
 				               m_getTreasure[num].item.name :
 				               m_getTreasure[num].equip.name + Const.EQUIP_EX_MATERIAL_NAME) + " × " + m_getTreasure[num].num;

@@ -10,12 +10,9 @@ public class ShopConst
 {
 	public class Text
 	{
-		/// <summary>
-		/// The ×10 on these buttons is a literal, independent of the *_COST constants.
-		/// </summary>
-		public static string EQUIP_MAX_UP_BUTTON    = "增加能持有的\n裝備數量\n  ×" + 10; 
-		public static string MATERIAL_MAX_UP_BUTTON = "增加能持有的\n素材數量\n  ×" + 10; 
-		public static string CLASS_RECHANGE_BUTTON  = "更改階級變換\n  ×" + 10; 
+		public static string EQUIP_MAX_UP_BUTTON    = "增加能持有的\n裝備數量\n  ×" + EQUIP_MAX_UP_COST; 
+		public static string MATERIAL_MAX_UP_BUTTON = "增加能持有的\n素材數量\n  ×" + MATERIAL_MAX_UP_COST; 
+		public static string CLASS_RECHANGE_BUTTON  = "更改階級變換\n  ×" + CLASS_RECHANGE_COST; 
 		
 		/// <summary>
 		/// With the current values this reads: use 10 crystals, raise the equipment cap by 10, at

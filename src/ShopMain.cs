@@ -272,11 +272,11 @@ public class ShopMain : MainSceneBehaviour
 					if(SceneManager.messageSystem.commonMessageWindow.isRunning == false) {
 						if(SceneManager.messageSystem.commonMessageWindow.IsSelectResultYES() == true) {
 							int oldMaxItem = _player.itemMax;
-							_player.itemMax += 20;
+							_player.itemMax += ShopConst.MATERIAL_MAX_UP_NUM;
 							// Running total of premium coins spent on material capacity, kept on
 							// the player singleton.
-							Player.instance.m_iItemHaveUpConsumption += 10;
-							_player.deleteExCoin(10);
+							Player.instance.m_iItemHaveUpConsumption += ShopConst.MATERIAL_MAX_UP_COST;
+							_player.deleteExCoin(ShopConst.MATERIAL_MAX_UP_COST);
 							string mess = string.Format("素材的最大持有數量\n\n已增加20。\n\n{0}個 → {1}個", oldMaxItem, _player.itemMax);
 							SceneManager.messageSystem.commonMessageWindow.SetMessage(mess, 520, 520);
 							SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
@@ -291,9 +291,9 @@ public class ShopMain : MainSceneBehaviour
 							// Same as the material case, with a step of 10: for example, 50
 							// becomes 60.
 							int oldMaxEquip = _player.equipMax;
-							_player.equipMax += 10;
-							Player.instance.m_iEquipHaveUpConsumption += 10;
-							_player.deleteExCoin(10);
+							_player.equipMax += ShopConst.EQUIP_MAX_UP_NUM;
+							Player.instance.m_iEquipHaveUpConsumption += ShopConst.EQUIP_MAX_UP_COST;
+							_player.deleteExCoin(ShopConst.EQUIP_MAX_UP_COST);
 							string mess = string.Format("裝備的最大持有數量\n\n已增加10。\n\n{0}個 → {1}個", oldMaxEquip, _player.equipMax);
 							SceneManager.messageSystem.commonMessageWindow.SetMessage(mess, 520, 520);
 							SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
@@ -310,10 +310,10 @@ public class ShopMain : MainSceneBehaviour
 							// ShowBackHome restores the control once every character has been
 							// checked.
 							SceneManager.messageSystem.commonInfoBar.HideBackHome();
-							_player.deleteExCoin(10);
-							Util.ResetClassChange(0);
-							Util.ResetClassChange(1);
-							Util.ResetClassChange(2);
+							_player.deleteExCoin(ShopConst.CLASS_RECHANGE_COST);
+							Util.ResetClassChange(Const.CHARA_NOMAN_ID);
+							Util.ResetClassChange(Const.CHARA_CELIS_ID);
+							Util.ResetClassChange(Const.CHARA_LILY_ID);
 							iClassChangeChar = 0;
 							m_phase = PHASE.CLASS_RECHANGE2;
 						}
@@ -327,7 +327,7 @@ public class ShopMain : MainSceneBehaviour
 					// level from Util.GetClassChangeLevel the index moves on, otherwise the class
 					// choice window opens.
 					if(SceneManager.messageSystem.commonMessageWindow.isRunning == false) {
-						if(iClassChangeChar < 3) {
+						if(iClassChangeChar < Const.CHARA_ID_MAX) {
 							int lv = Player.instance.characters[iClassChangeChar].level;
 							int needLv = Util.GetClassChangeLevel(iClassChangeChar);
 							if(lv < needLv) {
@@ -437,7 +437,7 @@ public class ShopMain : MainSceneBehaviour
 			// get their own cell. For example, sorted IDs 5, 5, 7 give a cell for 5 with count 2
 			// and a cell for 7 with count 1.
 			foreach (var equipInv in equipInvs) {
-				if(equipInv.charaId == -1) {
+				if(equipInv.charaId == Const.CHARA_NONE_ID) {
 					if(prevInv == null || prevInv.equipId != equipInv.equipId || equipInv.created == Const.EQUIP_CREATED || prevInv.created == Const.EQUIP_CREATED) {
 						iSameNum = 0;
 						cell = m_list.AddEquipInv(equipInv, true, true);
@@ -504,10 +504,10 @@ public class ShopMain : MainSceneBehaviour
 			// Fewer than 10 premium coins sends the player to the store. The cap of 300 is checked
 			// against the current limit before the 20 is added, and the decision sound plays on
 			// every path.
-			if(10 > _player.exCoin) {
+			if(ShopConst.MATERIAL_MAX_UP_COST > _player.exCoin) {
 				thisSceneManager.SuggestRMShopList ();
 			}
-			else if(_player.itemMax < 300) {
+			else if(_player.itemMax < ShopConst.MAX_MATERIAL_TOTES) {
 				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeYesNo("Yes", "No");
 				SceneManager.messageSystem.commonMessageWindow.SetMessage(ShopConst.Text.MATERIAL_MAX_UP_INFO, 520, 520);
 				SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
@@ -526,10 +526,10 @@ public class ShopMain : MainSceneBehaviour
 		{
 			// Same flow as the material capacity raise, with a cap of 150 on the current equipment
 			// limit.
-			if(10 > _player.exCoin) {
+			if(ShopConst.EQUIP_MAX_UP_COST > _player.exCoin) {
 				thisSceneManager.SuggestRMShopList ();
 			}
-			else if(_player.equipMax < 150) {
+			else if(_player.equipMax < ShopConst.MAX_EQUIP_TOTES) {
 				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeYesNo("Yes", "No");
 				SceneManager.messageSystem.commonMessageWindow.SetMessage(ShopConst.Text.EQUIP_MAX_UP_INFO, 520, 520);
 				SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
@@ -559,7 +559,7 @@ public class ShopMain : MainSceneBehaviour
 				SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 			}
 			else {
-				if(10 > _player.exCoin) {
+				if(ShopConst.CLASS_RECHANGE_COST > _player.exCoin) {
 					thisSceneManager.SuggestRMShopList();
 				}
 				else {
