@@ -201,7 +201,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// </summary>
 	void Start()
 	{
-		RegisterSceneManager("Laboratory");
+		RegisterSceneManager(LaboratoryConst.SCENE_NAME);
 		Initialize();
 	}
 
@@ -1036,7 +1036,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 						// 表示
 						SceneManager.messageSystem.commonMessageWindow.SetMessage( "研究の成果\n\n" + MaterialSkill.ID( iSkillID ).name + "を習得した\n" + MaterialSkill.ID( iSkillID ).captionOnPow + "\n\n探索出発時にセットすることができる", 520, 520 );	
 						
-						SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
+						SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
 						SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 					}
 				}
@@ -1189,15 +1189,15 @@ public class LaboratoryMain : MainSceneBehaviour {
 			if( GetRestTwinkleCount() != 0 )
 			{
 				{
-					SceneManager.messageSystem.commonMessageWindow.SetSelectTypeYesNo( "Yes", "No" );
-					SceneManager.messageSystem.commonMessageWindow.SetMessage( string.Format( "使用{0}個結晶\n\n可以快速取得研究成果。\n\n確定要使用結晶嗎？", NEED_EXCOIN ), 520, 520 );	
+					SceneManager.messageSystem.commonMessageWindow.SetSelectTypeYesNo( Const.COMMON_MESS_YES, Const.COMMON_MESS_NO );
+					SceneManager.messageSystem.commonMessageWindow.SetMessage( string.Format( LaboratoryConst.Text.TIME_CRUNCH_TEXT, NEED_EXCOIN ), 520, 520 );	
 					SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 					m_iTimeCrunchPhase++;
 				}
 			}else
 			{
-				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
-				SceneManager.messageSystem.commonMessageWindow.SetMessage( "目前研究成果已達最大值。\n\n無法再增加。", 520, 520 );	
+				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
+				SceneManager.messageSystem.commonMessageWindow.SetMessage( LaboratoryConst.Text.CANT_TIME_CRUNCH, 520, 520 );	
 				SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 				m_iTimeCrunchPhase = 0;
 			}
@@ -1260,7 +1260,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 		if( m_phase != PHASE.IGNORE ) return;
 		
 		m_iElementType = Const.ITEM_TYPE_METAL;
-		BeginList( "金屬素材研究" );
+		BeginList( LaboratoryConst.METAL_LABO_LIST_CAPTION );
 	}
 
 	void OnPlant()
@@ -1270,7 +1270,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 		if( m_phase != PHASE.IGNORE ) return;
 		
 		m_iElementType = Const.ITEM_TYPE_PLANT;
-		BeginList( "植物素材研究" );
+		BeginList( LaboratoryConst.PLANT_LABO_LIST_CAPTION );
 	}
 	
 	void OnVirus()
@@ -1280,7 +1280,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 		if( m_phase != PHASE.IGNORE ) return;
 
 		m_iElementType = Const.ITEM_TYPE_VIRUS;
-		BeginList( "病毒素材研究" );
+		BeginList( LaboratoryConst.VIRUS_LABO_LIST_CAPTION );
 	}
 	
 	void OnWater()
@@ -1290,7 +1290,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 		if( m_phase != PHASE.IGNORE ) return;
 
 		m_iElementType = Const.ITEM_TYPE_WATER;
-		BeginList( "液體素材研究" );
+		BeginList( LaboratoryConst.WATER_LABO_LIST_CAPTION );
 	}
 	
 	void OnJewel()
@@ -1300,7 +1300,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 		if( m_phase != PHASE.IGNORE ) return;
 
 		m_iElementType = Const.ITEM_TYPE_JEWEL;
-		BeginList( "寶石素材研究" );
+		BeginList( LaboratoryConst.JEWEL_LABO_LIST_CAPTION );
 	}
 
 	private void OnCenterLaboPress()
@@ -1426,7 +1426,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 
 		m_list.ClearItems();
 		m_list.Begin( "研究スキル一覧", false, true );
-		m_list.SetOKButtonLabel( "研究" );
+		m_list.SetOKButtonLabel( Const.LABO_BUTTON_CAPTION );
 
 		// 項目わけの為
 		int type = -1;
@@ -1507,7 +1507,7 @@ public class LaboratoryMain : MainSceneBehaviour {
 
 		// スタートさせる
 		m_list.Begin( strCap );
-		m_list.SetOKButtonLabel( "研究" );
+		m_list.SetOKButtonLabel( Const.LABO_BUTTON_CAPTION );
 		
 		// アイテム主観所得
 		List<ItemInv> itemInvs = _player.itemInvs.FindAll( x =>

@@ -208,10 +208,10 @@ public class ResultMain : MainSceneBehaviour
 	/// </summary>
 	private void UpdateInit()
 	{
-		m_labelGettingCoin.text = "得到的硬幣";
-		m_labelGettingEXP.text = "得到的EXP";
-		m_labelGettingItem.text = "發現的寶物";
-		m_labelGOMenu.text = "返回選單";
+		m_labelGettingCoin.text = ResultConst.Text.LABEL_GETTING_COIN;
+		m_labelGettingEXP.text = ResultConst.Text.LABEL_GETTING_EXP;
+		m_labelGettingItem.text = ResultConst.Text.LABEL_GETTING_ITEM;
+		m_labelGOMenu.text = Const.BACK_TO_MENU_CAPTION;
 		// 結果初期化
 		m_player = Player.instance;
 		m_qInv = m_player.getCurrentQuestInv();
@@ -438,7 +438,7 @@ public class ResultMain : MainSceneBehaviour
 		}
 		string RegisterText = GetClassChangeFinishText(Util.GetClassName(showPlayerIndex));
 		SceneManager.messageSystem.commonMessageWindow.SetMessage(RegisterText);
-		SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
+		SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
 		SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 		// Back in UpdateShowClassChange, the sequence waits for this confirmation message to close
 		// before checking the level again.
@@ -519,9 +519,9 @@ public class ResultMain : MainSceneBehaviour
 		}
 		
 		// メッセージを表示
-		string message = string.Format("初次攻破獎勵！\n\n獲得{0}個結晶。",GET_EXCOIN_COUNT);
+		string message = string.Format(ResultConst.Text.STAGECLEARBONUS,GET_EXCOIN_COUNT);
 		SceneManager.messageSystem.commonMessageWindow.SetMessage(message);
-		SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
+		SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
 		SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 		
 		// クリスタル更新
@@ -612,7 +612,7 @@ public class ResultMain : MainSceneBehaviour
 					}
 				}
 				if (num != 0){
-					m_labelLvUpInfoArrow.text += string.Format("\n\n距離階級變換還需{0}級               ",num);
+					m_labelLvUpInfoArrow.text += string.Format(ResultConst.Text.NEXT_CLASS_CHANGE,num);
 				}else{
 					m_labelLvUpInfoArrow.text +="\u3000\u3000\u3000\u3000\u3000\u3000\u3000\u3000\u3000\u3000\u3000\u3000\u3000\u3000\u3000\u3000\u3000\u3000\u3000\u3000";
 				}
@@ -634,27 +634,27 @@ public class ResultMain : MainSceneBehaviour
 		int endFloor = m_qInv.endFloor / 3;	// ダンジョンの階数
 		if (m_bNewFloor) {
 			// 新しい階層を開放
-			string message = string.Format("發現新情報。\n\n{0}\n{1}樓已經可以進行探索。", m_qInv.quest.name, endFloor + 1);
+			string message = string.Format(ResultConst.Text.FIND_NEW_FLOOR, m_qInv.quest.name, endFloor + 1);
 			SceneManager.messageSystem.commonMessageWindow.SetMessage(message);
-			SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
+			SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
 			SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
-			m_strSNS = string.Format("正在進行Infection遊戲。初次攻破{0}{1}樓！ #infection", m_qInv.quest.name, endFloor);
+			m_strSNS = string.Format(ResultConst.Text.FIND_NEW_FLOOR4SNS, m_qInv.quest.name, endFloor);
 			TalkEvent.isEvent = true;
 			TalkEvent.textPageNum = 0;
 		} else if (m_bNewQuest) {
 			// 新しいクエストを開放
-			string message = string.Format("發現新情報。取得\n\n{0}的情報。", Quest.ID(questID + 1).name);
+			string message = string.Format(ResultConst.Text.FIND_NEW_DUNGEON, Quest.ID(questID + 1).name);
 			SceneManager.messageSystem.commonMessageWindow.SetMessage(message);
-			SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
+			SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
 			SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 			m_bClearStage = true;
-			m_strSNS = string.Format("正在進行Infection遊戲。初次{0}全攻破 #infection", m_qInv.quest.name);
+			m_strSNS = string.Format(ResultConst.Text.FIND_NEW_DUNGEON4SNS, m_qInv.quest.name);
 			TalkEvent.isEvent = true;
 			TalkEvent.textPageNum = 0;
 		} else if (endFloor == m_qInv.quest.maxFloor / 3) {
-			m_strSNS = string.Format("正在進行Infection遊戲。{0}全部過關了！ #infection", m_qInv.quest.name);
+			m_strSNS = string.Format(ResultConst.Text.FIND_NEW_DUNGEON4SNS_AGAIN, m_qInv.quest.name);
 		} else {
-			m_strSNS = string.Format("正在進行Infection遊戲。{0}{1}樓過關了！ #infection", m_qInv.quest.name, endFloor);
+			m_strSNS = string.Format(ResultConst.Text.FIND_NEW_FLOOR4SNS_AGAIN, m_qInv.quest.name, endFloor);
 		}
 		TalkEvent.quest = questID;
 		TalkEvent.floor = endFloor;
@@ -760,8 +760,8 @@ public class ResultMain : MainSceneBehaviour
 		case TWITTER_PHASE.IGNORE:	// 何もしない
 			break;
 		case TWITTER_PHASE.INFO:		// 情報表示
-			SceneManager.messageSystem.commonMessageWindow.SetMessage("張貼至Twitter可獲得1個結晶。\n\n要發佈嗎？");
-			SceneManager.messageSystem.commonMessageWindow.SetSelectTypeYesNo("Yes", "No");
+			SceneManager.messageSystem.commonMessageWindow.SetMessage(ResultConst.Text.TWITTER_UPLOAD_INFO);
+			SceneManager.messageSystem.commonMessageWindow.SetSelectTypeYesNo(Const.COMMON_MESS_YES, Const.COMMON_MESS_NO);
 			SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 			m_iTwitterPhase = TWITTER_PHASE.AGREE;
 			break;
@@ -777,14 +777,14 @@ public class ResultMain : MainSceneBehaviour
 				// stays open until POST_MESS closes it.
 				if (Application.internetReachability == NetworkReachability.NotReachable) {
 					// オフラインだった
-					SceneManager.messageSystem.commonMessageWindow.SetMessage("發佈Twitter需與網路連線。");
-					SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
+					SceneManager.messageSystem.commonMessageWindow.SetMessage(ResultConst.Text.TWITTER_OFFLINE);
+					SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
 					SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 					// 中止
 					m_iTwitterPhase = TWITTER_PHASE.IGNORE;
 				}else{
 					// メッセージを表示
-					SceneManager.messageSystem.commonMessageWindow.SetMessage("Twitter發佈中");
+					SceneManager.messageSystem.commonMessageWindow.SetMessage(ResultConst.Text.TWITTER_UPLOAD_NOW);
 					SceneManager.messageSystem.commonMessageWindow.SetSelectTypeNon();
 					SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 					m_iTwitterPhase = TWITTER_PHASE.INIT;
@@ -804,8 +804,8 @@ public class ResultMain : MainSceneBehaviour
 			// the confirmation was open.
 			if (Application.internetReachability == NetworkReachability.NotReachable) {
 				// オフラインだった
-				SceneManager.messageSystem.commonMessageWindow.SetMessage("發佈Twitter需與網路連線。");
-				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
+				SceneManager.messageSystem.commonMessageWindow.SetMessage(ResultConst.Text.TWITTER_OFFLINE);
+				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
 				SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 				// 中止
 				m_iTwitterPhase = TWITTER_PHASE.IGNORE;
@@ -833,8 +833,8 @@ public class ResultMain : MainSceneBehaviour
 			// 念のためのタイムアウト
 			if (m_fTwitterTimer > SNS_LOGIN_TIMEOUT){
 				// ログイン状態を取れなかった
-				SceneManager.messageSystem.commonMessageWindow.SetMessage("無法登入Twitter。");
-				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
+				SceneManager.messageSystem.commonMessageWindow.SetMessage(ResultConst.Text.TWITTER_DONT_LOGIN);
+				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
 				SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 				// 中止
 				m_iTwitterPhase = TWITTER_PHASE.IGNORE;
@@ -853,8 +853,8 @@ public class ResultMain : MainSceneBehaviour
 			break;
 		case TWITTER_PHASE.GET_CRYSTAL:
 			if (!m_bTwitterFlag){
-				SceneManager.messageSystem.commonMessageWindow.SetMessage("已發佈至Twitter。\n\n取得1個結晶");
-				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
+				SceneManager.messageSystem.commonMessageWindow.SetMessage(ResultConst.Text.TWITTER_FINISH);
+				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
 				SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 				// インベントリ更新
 				m_player.addExCoin(1);
@@ -994,8 +994,8 @@ public class ResultMain : MainSceneBehaviour
 		case FACEBOOK_PHASE.IGNORE:
 			break;
 		case FACEBOOK_PHASE.INFO:
-			SceneManager.messageSystem.commonMessageWindow.SetMessage("發佈至Facebook可獲得1個結晶。\n\n要發佈嗎？");
-			SceneManager.messageSystem.commonMessageWindow.SetSelectTypeYesNo("Yes", "No");
+			SceneManager.messageSystem.commonMessageWindow.SetMessage(ResultConst.Text.FACEBOOK_UPLOAD_INFO);
+			SceneManager.messageSystem.commonMessageWindow.SetSelectTypeYesNo(Const.COMMON_MESS_YES, Const.COMMON_MESS_NO);
 			SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 			m_iFacebookPhase = FACEBOOK_PHASE.AGREE;
 			break;
@@ -1008,14 +1008,14 @@ public class ResultMain : MainSceneBehaviour
 			if (SceneManager.messageSystem.commonMessageWindow.IsSelectResultYES()){
 				if (Application.internetReachability == NetworkReachability.NotReachable) {
 					// オフラインだった
-					SceneManager.messageSystem.commonMessageWindow.SetMessage("發佈Facebook需與網路連線。");
-					SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
+					SceneManager.messageSystem.commonMessageWindow.SetMessage(ResultConst.Text.FACEBOOK_OFFLINE);
+					SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
 					SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 					// 中止
 					m_iFacebookPhase = FACEBOOK_PHASE.IGNORE;
 				}else{
 					// メッセージを表示
-					SceneManager.messageSystem.commonMessageWindow.SetMessage("發佈中。");
+					SceneManager.messageSystem.commonMessageWindow.SetMessage(ResultConst.Text.FACEBOOK_UPLOAD_NOW);
 					SceneManager.messageSystem.commonMessageWindow.SetSelectTypeNon();
 					SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 					m_iFacebookPhase = FACEBOOK_PHASE.INIT;
@@ -1031,8 +1031,8 @@ public class ResultMain : MainSceneBehaviour
 		case FACEBOOK_PHASE.LOGIN:		// ログイン
 			if (Application.internetReachability == NetworkReachability.NotReachable) {
 				// オフラインだった
-				SceneManager.messageSystem.commonMessageWindow.SetMessage("發佈Facebook需與網路連線。");
-				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
+				SceneManager.messageSystem.commonMessageWindow.SetMessage(ResultConst.Text.FACEBOOK_OFFLINE);
+				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
 				SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 				// 中止
 				m_iFacebookPhase = FACEBOOK_PHASE.IGNORE;
@@ -1064,8 +1064,8 @@ public class ResultMain : MainSceneBehaviour
 			// 念のためのタイムアウト
 			if (m_fFacebookTimer > SNS_LOGIN_TIMEOUT){
 				// ログイン状態を取れなかった
-				SceneManager.messageSystem.commonMessageWindow.SetMessage("無法登入Facebook。");
-				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
+				SceneManager.messageSystem.commonMessageWindow.SetMessage(ResultConst.Text.FACEBOOK_DONT_LOGIN);
+				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
 				SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 				// 中止
 				m_iFacebookPhase = FACEBOOK_PHASE.IGNORE;
@@ -1081,8 +1081,8 @@ public class ResultMain : MainSceneBehaviour
 			// 念のためのタイムアウト
 			if (m_fFacebookTimer > SNS_LOGIN_TIMEOUT){
 				// ログイン状態を取れなかった
-				SceneManager.messageSystem.commonMessageWindow.SetMessage("無法登入Facebook。");
-				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
+				SceneManager.messageSystem.commonMessageWindow.SetMessage(ResultConst.Text.FACEBOOK_DONT_LOGIN);
+				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
 				SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 				// 中止
 				m_iFacebookPhase = FACEBOOK_PHASE.IGNORE;
@@ -1100,8 +1100,8 @@ public class ResultMain : MainSceneBehaviour
 		case FACEBOOK_PHASE.GET_CRYSTAL:
 			// The flag stops a second crystal from being granted, as in the Twitter flow.
 			if (!m_bFacebookFlag){
-				SceneManager.messageSystem.commonMessageWindow.SetMessage("已發佈至Facebook。\n\n獲得1個結晶");
-				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
+				SceneManager.messageSystem.commonMessageWindow.SetMessage(ResultConst.Text.FACEBOOK_FINISH);
+				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
 				SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 				// インベントリ更新
 				m_player.addExCoin(1);
@@ -1151,7 +1151,7 @@ public class ResultMain : MainSceneBehaviour
 	/// classes, each with its description.
 	/// </summary>
 	public static string GetClassChangeText(string charName, string nowClassName, string nextClass1Name, string nextClass1Info, string nextClass2Name,string nextClass2Info){
-		return string.Format("{0}クラスチェンジ!\n現在のクラス：{1}\n\n次のクラス候補：{2}\n  {3}\n次のクラス候補：{4}\n  {5}\n",
+		return string.Format(ResultConst.Text.CLASSCHANGE,
 		                     charName,nowClassName,nextClass1Name,nextClass1Info,nextClass2Name,nextClass2Info);
 	}
 
@@ -1159,7 +1159,7 @@ public class ResultMain : MainSceneBehaviour
 	/// Builds the confirmation text that UpdateClassChange shows after a class is chosen.
 	/// </summary>
 	public static string GetClassChangeFinishText(string className){
-		return string.Format("階級變換完成\n階級已變更為 < {0} >\n",className);
+		return string.Format(ResultConst.Text.CLASSCHANGE_FINISH,className);
 	}
 
 	/// <summary>

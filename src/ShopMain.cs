@@ -103,7 +103,7 @@ public class ShopMain : MainSceneBehaviour
 		//
 		void Start()
 		{
-			RegisterSceneManager("Shop");
+			RegisterSceneManager(ShopConst.SCENE_NAME);
 			
 			// The colliders must be found before Initialize, because Reinitialize enables them and
 			// fades their children.
@@ -220,8 +220,8 @@ public class ShopMain : MainSceneBehaviour
 									sellCoin += Util.GetSellPrice(itemData.equipInv.price) * itemData.m_iSelectCount;
 								}
 							}
-							commonMessageWindow.SetSelectTypeOK("確認");
-							commonMessageWindow.SetMessage(string.Format("選擇的道具\n\n{0} {1} {2}可以變賣", "硬幣", sellCoin, string.Empty), 520, 520);
+							commonMessageWindow.SetSelectTypeOK(ShopConst.SELL_ITEM_ANSWER1_OK);
+							commonMessageWindow.SetMessage(string.Format(ShopConst.SELL_ITEM_FORMAT1, Const.COIN_NAME, sellCoin, string.Empty), 520, 520);
 							commonMessageWindow.BeginMessageWindow();
 							m_phase = PHASE.MESS_WIN1;
 						}
@@ -235,8 +235,8 @@ public class ShopMain : MainSceneBehaviour
 				// Once the price notice is closed, a yes/no confirmation follows.
 				case PHASE.MESS_WIN1:
 					if(commonMessageWindow.isRunning == false) {
-						commonMessageWindow.SetSelectTypeYesNo("Yes", "No");
-						commonMessageWindow.SetMessage(string.Format("確定要變賣\n\n選擇的道具？"), 520, 520);
+						commonMessageWindow.SetSelectTypeYesNo(ShopConst.SELL_ITEM_ANSWER2_YES, ShopConst.SELL_ITEM_ANSWER2_NO);
+						commonMessageWindow.SetMessage(ShopConst.SELL_ITEM_FORMAT2, 520, 520);
 						commonMessageWindow.BeginMessageWindow();
 						m_phase = PHASE.MESS_WIN2;
 					}
@@ -244,8 +244,8 @@ public class ShopMain : MainSceneBehaviour
 				case PHASE.MESS_WIN2:
 					if(commonMessageWindow.isRunning == false) {
 						if(commonMessageWindow.IsSelectResultYES() == true) {
-							commonMessageWindow.SetSelectTypeOK("確認");
-							commonMessageWindow.SetMessage(string.Format("選擇的道具\n\n變賣完成"), 520, 520);
+							commonMessageWindow.SetSelectTypeOK(ShopConst.SELL_ITEM_ANSWER3_OK);
+							commonMessageWindow.SetMessage(ShopConst.SELL_ITEM_FORMAT3, 520, 520);
 							commonMessageWindow.BeginMessageWindow();
 							m_phase = PHASE.MESS_WIN3;
 						}
@@ -277,9 +277,9 @@ public class ShopMain : MainSceneBehaviour
 							// the player singleton.
 							Player.instance.m_iItemHaveUpConsumption += ShopConst.MATERIAL_MAX_UP_COST;
 							_player.deleteExCoin(ShopConst.MATERIAL_MAX_UP_COST);
-							string mess = string.Format("素材的最大持有數量\n\n已增加20。\n\n{0}個 → {1}個", oldMaxItem, _player.itemMax);
+							string mess = string.Format(ShopConst.Text.MATERIAL_MAX_UP_FINISH, oldMaxItem, _player.itemMax);
 							SceneManager.messageSystem.commonMessageWindow.SetMessage(mess, 520, 520);
-							SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
+							SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
 							SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 						}
 						m_phase = PHASE.IGNORE;
@@ -294,9 +294,9 @@ public class ShopMain : MainSceneBehaviour
 							_player.equipMax += ShopConst.EQUIP_MAX_UP_NUM;
 							Player.instance.m_iEquipHaveUpConsumption += ShopConst.EQUIP_MAX_UP_COST;
 							_player.deleteExCoin(ShopConst.EQUIP_MAX_UP_COST);
-							string mess = string.Format("裝備的最大持有數量\n\n已增加10。\n\n{0}個 → {1}個", oldMaxEquip, _player.equipMax);
+							string mess = string.Format(ShopConst.Text.EQUIP_MAX_UP_FINISH, oldMaxEquip, _player.equipMax);
 							SceneManager.messageSystem.commonMessageWindow.SetMessage(mess, 520, 520);
-							SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
+							SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
 							SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 						}
 						m_phase = PHASE.IGNORE;
@@ -363,7 +363,7 @@ public class ShopMain : MainSceneBehaviour
 						}
 						string mess = ResultMain.GetClassChangeFinishText(Util.GetClassName(iClassChangeChar));
 						SceneManager.messageSystem.commonMessageWindow.SetMessage(mess, 520, 520);
-						SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
+						SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
 						SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 						m_phase = PHASE.CLASS_RECHANGE2;
 					}
@@ -423,7 +423,7 @@ public class ShopMain : MainSceneBehaviour
 			// The list toggles this screen's object while it is shown.
 			m_list.SetHideGameObject(gameObject);	// 自身を無効・有効にするようにリストを設定
 			m_list.Begin("裝備清單", true, false);				// リスト表示を開始
-			m_list.SetOKButtonLabel("販賣");		// OKボタンのラベルをセット
+			m_list.SetOKButtonLabel(Const.SELL_BUTTON_CAPTION);		// OKボタンのラベルをセット
 			
 			// FindAll with an always-true predicate gives a separate list, so sorting does not
 			// reorder the player's inventory.
@@ -471,7 +471,7 @@ public class ShopMain : MainSceneBehaviour
 			m_list.ClearItems();
 			m_list.SetHideGameObject(gameObject);	// 自身を無効・有効にするようにリストを設定
 			m_list.Begin("素材清單", true, false);				// リスト表示を開始
-			m_list.SetOKButtonLabel("販賣");		// OKボタンのラベルをセット
+			m_list.SetOKButtonLabel(Const.SELL_BUTTON_CAPTION);		// OKボタンのラベルをセット
 
 			// Same grouping as the equipment list, by item id, without the charaId filter or the
 			// EQUIP_CREATED exception.
@@ -508,14 +508,14 @@ public class ShopMain : MainSceneBehaviour
 				thisSceneManager.SuggestRMShopList ();
 			}
 			else if(_player.itemMax < ShopConst.MAX_MATERIAL_TOTES) {
-				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeYesNo("Yes", "No");
+				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeYesNo(Const.COMMON_MESS_YES, Const.COMMON_MESS_NO);
 				SceneManager.messageSystem.commonMessageWindow.SetMessage(ShopConst.Text.MATERIAL_MAX_UP_INFO, 520, 520);
 				SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 				m_phase = PHASE.ITEM_HAVE_UP;
 			}
 			else {
-				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
-				SceneManager.messageSystem.commonMessageWindow.SetMessage("已達上限，無法再增加\n\n所持素材數量。", 520, 520);
+				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
+				SceneManager.messageSystem.commonMessageWindow.SetMessage(ShopConst.Text.MATERIAL_DONT_MAX_UP, 520, 520);
 				SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 			}
 			
@@ -530,14 +530,14 @@ public class ShopMain : MainSceneBehaviour
 				thisSceneManager.SuggestRMShopList ();
 			}
 			else if(_player.equipMax < ShopConst.MAX_EQUIP_TOTES) {
-				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeYesNo("Yes", "No");
+				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeYesNo(Const.COMMON_MESS_YES, Const.COMMON_MESS_NO);
 				SceneManager.messageSystem.commonMessageWindow.SetMessage(ShopConst.Text.EQUIP_MAX_UP_INFO, 520, 520);
 				SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 				m_phase = PHASE.EQUIP_HAVE_UP;
 			}
 			else {
-				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
-				SceneManager.messageSystem.commonMessageWindow.SetMessage("已達上限，無法再增加\n\n所持裝備數量。", 520, 520);
+				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
+				SceneManager.messageSystem.commonMessageWindow.SetMessage(ShopConst.Text.EQUIP_DONT_MAX_UP, 520, 520);
 				SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 			}
 			
@@ -549,13 +549,13 @@ public class ShopMain : MainSceneBehaviour
 			// Checks run in order: first the level of noman against CLASS_CHANGE_LEVEL[1], then
 			// whether a quest is in progress, and only then the 10-coin balance.
 			if(Player.instance.noman.level < Const.CLASS_CHANGE_LEVEL[1]) {
-				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
-				SceneManager.messageSystem.commonMessageWindow.SetMessage("達到一定等級後\n將進行階級變換。\n\n階級變換後，\n\n可以再次\n修改階級。", 520, 520);
+				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
+				SceneManager.messageSystem.commonMessageWindow.SetMessage(ShopConst.Text.DONT_CLASS_RECHANGE_YET, 520, 520);
 				SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 			}
 			else if(Player.instance.getCurrentQuestInv() != null) {	// 探索中は不可
-				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK("OK");
-				SceneManager.messageSystem.commonMessageWindow.SetMessage("探索進行中\n\n無法進行階級變換。", 520, 520);
+				SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
+				SceneManager.messageSystem.commonMessageWindow.SetMessage(ShopConst.Text.DONT_CLASS_RECHANGE_QUESTNOW, 520, 520);
 				SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 			}
 			else {
@@ -563,7 +563,7 @@ public class ShopMain : MainSceneBehaviour
 					thisSceneManager.SuggestRMShopList();
 				}
 				else {
-					SceneManager.messageSystem.commonMessageWindow.SetSelectTypeYesNo("Yes", "No");
+					SceneManager.messageSystem.commonMessageWindow.SetSelectTypeYesNo(Const.COMMON_MESS_YES, Const.COMMON_MESS_NO);
 					SceneManager.messageSystem.commonMessageWindow.SetMessage(ShopConst.Text.CLASS_RECHANGE_INFO, 520, 520);
 					SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 					m_phase = PHASE.CLASS_RECHANGE;
@@ -594,12 +594,12 @@ public class ShopMain : MainSceneBehaviour
 
 			m_phase = PHASE.IGNORE;
 
-			labelEquipSell.text = "變賣裝備";
+			labelEquipSell.text = ShopConst.Text.EQUIP_SELL_BUTTON;
 			collEquipSell.enabled = true;
 			// A near-zero duration makes the fade effectively instant, so every button is fully
 			// visible and tappable again.
 			ButtonTweenAlpha(collEquipSell.gameObject, 1.00f, 0.00001f);
-			labelMaterialSell.text = "變賣素材";
+			labelMaterialSell.text = ShopConst.Text.MATERIAL_SELL_BUTTON;
 			collMaterialSell.enabled = true;
 			ButtonTweenAlpha(collMaterialSell.gameObject, 1.00f, 0.00001f);
 			
@@ -614,7 +614,7 @@ public class ShopMain : MainSceneBehaviour
 			collReClassChange.enabled = true;
 			ButtonTweenAlpha(collReClassChange.gameObject, 1.00f, 0.00001f);
 			
-			labelBuyCrystal.text = "購買結晶 ";
+			labelBuyCrystal.text = ShopConst.Text.BUY_CRYSTAL_BUTTON;
 			collBuyCrystal.enabled = true;
 			ButtonTweenAlpha(collBuyCrystal.gameObject, 1.00f, 0.00001f);
 
