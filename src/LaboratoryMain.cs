@@ -887,10 +887,10 @@ public class LaboratoryMain : MainSceneBehaviour {
 		coll.enabled = Util.IsPressed() && ( m_list == null || !m_list.IsRunning() );
 	}
 
-	void UpdateLaboLvUp( bool bInput = true )
+	void UpdateLaboLvUp( bool bEffect = true )
 	{
 		// Moves the gauge of m_iElementType to its target, counts the whole levels it passed, and
-		// pushes all five gauges to their LaboData. With bInput false, as in Init_, it spawns no
+		// pushes all five gauges to their LaboData. With bEffect false, as in Init_, it spawns no
 		// effects. The step is clamped to 1 and the rate is then set to the target, so the gauge
 		// reaches the target in one call.
 		int iType = m_iElementType;
@@ -931,40 +931,40 @@ public class LaboratoryMain : MainSceneBehaviour {
 			m_fRate[iType] = 31;
 		}
 
-		if( bInput )
+		if( bEffect )
 		{
 		// 溜めた星を出す
-			LaboData chara = null;
+			LaboData lab = null;
 			switch( iType )
 			{
 			case 0:
-				chara = m_goMetalLab;
+				lab = m_goMetalLab;
 				break;
 			case 1:
-				chara = m_goPlantLab;
+				lab = m_goPlantLab;
 				break;
 			case 2:
-				chara = m_goWaterLab;
+				lab = m_goWaterLab;
 				break;
 			case 3:
-				chara = m_goJewelLab;
+				lab = m_goJewelLab;
 				break;
 			case 4:
-				chara = m_goVirusLab;
+				lab = m_goVirusLab;
 				break;
 			}
 
-			if( chara != null )
+			if( lab != null )
 			{
 				// A level-up fills the lab with sparkles and plays a level-up star; otherwise a
 				// single star plays at the lab.
 				if( bLvUp )
 				{
-					LevelUpLabo( chara.gameObject );
+					LevelUpLabo( lab.gameObject );
 				}else
 				{
-					float fX = chara.transform.localPosition.x;
-					float fY = chara.transform.localPosition.y;
+					float fX = lab.transform.localPosition.x;
+					float fY = lab.transform.localPosition.y;
 
 					BeginLaboAdd( fX, fY );
 				}
@@ -2104,8 +2104,8 @@ public class LaboratoryMain : MainSceneBehaviour {
 			DeleteKirakira();
 
 			// ログ時間
-			int iHour = (int)(GetLastTwinkleTime() / LaboratoryConst.TWINKLE_TIME_OTHER );
-			for( int i = 0; i < iHour; i++ )
+			int iSpawnCount = (int)(GetLastTwinkleTime() / LaboratoryConst.TWINKLE_TIME_OTHER );
+			for( int i = 0; i < iSpawnCount; i++ )
 			{
 				if( GetRestTwinkleCount() > 0 )
 				{

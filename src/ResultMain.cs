@@ -37,7 +37,7 @@ public class ResultMain : MainSceneBehaviour
 	/// True while the item info label is faded in; it keeps OnPressed and OnReleased from starting
 	/// the fade twice.
 	/// </summary>
-	private bool bInfoOpen = false;
+	private bool m_bInfoOpen = false;
 	/// <summary>
 	/// Set in UpdateInit on the first full clear and possibly again in NewInfoCheck; UpdateGetItem
 	/// reads it to decide whether the crystal message step runs.
@@ -405,11 +405,10 @@ public class ResultMain : MainSceneBehaviour
 		}
 		// The new level of m_player.noman is compared with the class-change level for the current
 		// character index.
-		int showIndex = m_iNewLv;
-		int nextClassChangelevel =  Util.GetClassChangeLevel(m_iShowLvUpCharNum);
+		int iClassChangeLv =  Util.GetClassChangeLevel(m_iShowLvUpCharNum);
 		// When the level is reached, the selection window opens and UpdateClassChange takes over.
 		// It later returns here, so the check runs again after every change.
-		if (showIndex >= nextClassChangelevel){
+		if (m_iNewLv >= iClassChangeLv){
 			ChangeUpdateFunc(UpdateClassChange);
 			SceneManager.messageSystem.classChangeWindow.SetClassChangeCharacter(m_iShowLvUpCharNum);
 			SceneManager.messageSystem.classChangeWindow.BeginMessageWindow();
@@ -429,15 +428,15 @@ public class ResultMain : MainSceneBehaviour
 		if (SceneManager.messageSystem.classChangeWindow.isRunning){
 			return;
 		}
-		int showPlayerIndex = m_iShowLvUpCharNum;
+		int iChara = m_iShowLvUpCharNum;
 		// Choosing class A passes false and any other result passes true.
 		if (SceneManager.messageSystem.classChangeWindow.IsSelectResultClassA()){
-			Util.SetClassChange(showPlayerIndex, false);
+			Util.SetClassChange(iChara, false);
 		}else{
-			Util.SetClassChange(showPlayerIndex, true);
+			Util.SetClassChange(iChara, true);
 		}
-		string RegisterText = GetClassChangeFinishText(Util.GetClassName(showPlayerIndex));
-		SceneManager.messageSystem.commonMessageWindow.SetMessage(RegisterText);
+		string strMessage = GetClassChangeFinishText(Util.GetClassName(iChara));
+		SceneManager.messageSystem.commonMessageWindow.SetMessage(strMessage);
 		SceneManager.messageSystem.commonMessageWindow.SetSelectTypeOK(Const.COMMON_MESS_OK);
 		SceneManager.messageSystem.commonMessageWindow.BeginMessageWindow();
 		// Back in UpdateShowClassChange, the sequence waits for this confirmation message to close
@@ -693,13 +692,13 @@ public class ResultMain : MainSceneBehaviour
 	private void StartLvUpAnim(int iNum)
 	{
 		// Index 0 and index 1 each get their own prefix, and every other index shares the third.
-		string FaceFileName = (iNum == 0 ? "n" : (iNum == 1 ? "c" : "l")) + "_lvup_face";
-		string MessFileName = (iNum == 0 ? "n" : (iNum == 1 ? "c" : "l")) + "_lvup_mess";
+		string strFacePrefix = (iNum == 0 ? "n" : (iNum == 1 ? "c" : "l")) + "_lvup_face";
+		string strMessPrefix = (iNum == 0 ? "n" : (iNum == 1 ? "c" : "l")) + "_lvup_mess";
 		// Frame 1 is shown right away, before the one-shot animation plays through.
-		m_spriteLvUpFace.spriteName = FaceFileName + 1;
-		m_spriteLvUpMess.spriteName = MessFileName + 1;
-		Util.PlaySpriteAnim1Shot(m_spriteLvUpFace, FaceFileName, 10);
-		Util.PlaySpriteAnim1Shot(m_spriteLvUpMess, MessFileName, 10);
+		m_spriteLvUpFace.spriteName = strFacePrefix + 1;
+		m_spriteLvUpMess.spriteName = strMessPrefix + 1;
+		Util.PlaySpriteAnim1Shot(m_spriteLvUpFace, strFacePrefix, 10);
+		Util.PlaySpriteAnim1Shot(m_spriteLvUpMess, strMessPrefix, 10);
 		m_fLvUpAnimTimer = 0.0f;
 	}
 
@@ -1128,10 +1127,10 @@ public class ResultMain : MainSceneBehaviour
 				string infomessage = (m_getTreasure[num].itemId != 0 ? 
 				               m_getTreasure[num].item.name :
 				               m_getTreasure[num].equip.name + Const.EQUIP_EX_MATERIAL_NAME) + " × " + m_getTreasure[num].num;
-			if (!bInfoOpen){
+			if (!m_bInfoOpen){
 				m_labelGetItemInfo.text = infomessage;
 				Util.UITweenerPreBegin (TweenAlpha.Begin (m_labelGetItemInfo.panel.gameObject, 0.2f, 1));
-				bInfoOpen = true;
+				m_bInfoOpen = true;
 			}
 		}finally{
 		}
@@ -1140,9 +1139,9 @@ public class ResultMain : MainSceneBehaviour
 	public void OnReleased (ResultItem item)
 	{
 		// Fades out only when the label is open, which keeps press and release in pairs.
-		if (bInfoOpen){
+		if (m_bInfoOpen){
 			Util.UITweenerPreBegin (TweenAlpha.Begin (m_labelGetItemInfo.panel.gameObject, 0.2f, 0));
-			bInfoOpen = false;
+			m_bInfoOpen = false;
 		}
 	}
 

@@ -157,8 +157,8 @@ public class ShopMain : MainSceneBehaviour
 							if (0 < itemCount) {
 								int sellCoin = 0;
 								List<int> items = new List<int>();
-								List<int> noOldEquips = new List<int>();
-								List<EquipInv> oldEquips = new List<EquipInv>();
+								List<int> equipIds = new List<int>();
+								List<EquipInv> createdEquips = new List<EquipInv>();
 								for (int i = 0; i < itemCount; i++) {
 									ItemSelectViewCellData itemData = m_list.GetSelectedItem(i);
 									// Materials are deleted by ID, once per selected unit. For
@@ -175,12 +175,12 @@ public class ShopMain : MainSceneBehaviour
 										// inventory object and counted once; other equipment is
 										// removed by ID, once per selected unit like materials.
 										if(itemData.equipInv.created == Const.EQUIP_CREATED) {
-											oldEquips.Add(itemData.equipInv);
+											createdEquips.Add(itemData.equipInv);
 											sellCoin += Util.GetSellPrice(itemData.equipInv.price);
 										}
 										else {
 											for(int ci=0; ci<itemData.m_iSelectCount; ci++) {
-												noOldEquips.Add(itemData.m_iID);
+												equipIds.Add(itemData.m_iID);
 												sellCoin += Util.GetSellPrice(itemData.equipInv.price);
 											}
 										}
@@ -190,11 +190,11 @@ public class ShopMain : MainSceneBehaviour
 								if(items.Count != 0) {
 									_player.deleteItems(items.ToArray());
 								}
-								if(noOldEquips.Count != 0) {
-									_player.deleteEquips(noOldEquips.ToArray());
+								if(equipIds.Count != 0) {
+									_player.deleteEquips(equipIds.ToArray());
 								}
-								if(oldEquips.Count != 0) {
-									_player.deleteEquipInvs(oldEquips.ToArray());
+								if(createdEquips.Count != 0) {
+									_player.deleteEquipInvs(createdEquips.ToArray());
 								}
 								_player.addCoin(sellCoin);
 
