@@ -1121,18 +1121,15 @@ public class ResultMain : MainSceneBehaviour
 	/// </summary>
 	public void OnPressed(ResultItem item)
 	{
-		try{
-			int num = Int32.Parse(item.name[item.name.Length - 1] + string.Empty);
-			num += Int32.Parse(item.name[item.name.Length - 2] + string.Empty) * 10;
-				string infomessage = (m_getTreasure[num].itemId != 0 ? 
-				               m_getTreasure[num].item.name :
-				               m_getTreasure[num].equip.name + Const.EQUIP_EX_MATERIAL_NAME) + " × " + m_getTreasure[num].num;
-			if (!m_bInfoOpen){
-				m_labelGetItemInfo.text = infomessage;
-				Util.UITweenerPreBegin (TweenAlpha.Begin (m_labelGetItemInfo.panel.gameObject, 0.2f, 1));
-				m_bInfoOpen = true;
-			}
-		}finally{
+		int num = Int32.Parse(item.name[item.name.Length - 1] + string.Empty);
+		num += Int32.Parse(item.name[item.name.Length - 2] + string.Empty) * 10;
+		string infomessage = (m_getTreasure[num].itemId != 0 ? 
+		               m_getTreasure[num].item.name :
+		               m_getTreasure[num].equip.name + Const.EQUIP_EX_MATERIAL_NAME) + " × " + m_getTreasure[num].num;
+		if (!m_bInfoOpen){
+			m_labelGetItemInfo.text = infomessage;
+			Util.UITweenerPreBegin (TweenAlpha.Begin (m_labelGetItemInfo.panel.gameObject, 0.2f, 1));
+			m_bInfoOpen = true;
 		}
 	}
 
