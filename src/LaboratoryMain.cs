@@ -1983,8 +1983,8 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// <summary>
 	/// 共鳴開始
 	/// </summary>
-	/// <param name="iMat">種別</param>
-	/// <param name="iNum">位置</param>
+	/// <param name="iMaterialType">種別</param>
+	/// <param name="iSpaceNum">位置</param>
 	private void BeginSparkle( int iMaterialType, int iSpaceNum, float fDelay = 0 )
 	{
 		// 位置ランダム
@@ -2008,8 +2008,8 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// <summary>
 	/// 共鳴開始
 	/// </summary>
-	/// <param name="iMat">種別</param>
-	/// <param name="iNum">位置</param>
+	/// <param name="iMaterialType">種別</param>
+	/// <param name="iPosNum">位置</param>
 	private void BeginSparkle( int iMaterialType, int iPosNum, float fX, float fY, float fDelay, bool bAddTwinkle = true )
 	{
 		Debug.Log( iMaterialType + ":" + iPosNum );
@@ -2073,8 +2073,8 @@ public class LaboratoryMain : MainSceneBehaviour {
 	/// <summary>
 	/// 共鳴開始
 	/// </summary>
-	/// <param name="iMat">種別</param>
-	/// <param name="iNum">位置</param>
+	/// <param name="iMaterialType">種別</param>
+	/// <param name="iRank">ランク</param>
 	private void BeginSpecialSparkle( int iMaterialType, int iRank, bool bAddTwinkle = true )
 	{
 		// Appears at its lab. With bAddTwinkle true, the player's count for this material and rank
