@@ -987,8 +987,8 @@ public class ResultMain : MainSceneBehaviour
 
 	private void UpdateFacebook()
 	{
-		// Follows the Twitter flow, but adds the CHK_PERMISSION phase to get publish permission before
-		// posting.
+		// Follows the Twitter flow, but adds the CHK_PERMISSION phase to get publish permission
+		// before posting.
 		switch(m_iFacebookPhase){
 		case FACEBOOK_PHASE.IGNORE:
 			break;
